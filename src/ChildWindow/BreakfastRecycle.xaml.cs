@@ -5,7 +5,6 @@ using System.Windows.Media.Animation;
 using CheckIn.ViewModel;
 using GalaSoft.MvvmLight.Messaging;
 using Telerik.Windows.Controls;
-using Telerik.Windows.Controls.GridView;
 
 namespace CheckIn.ChildWindow
 {

@@ -56,5 +56,24 @@ namespace CheckIn.View
                 _breakVM.Roomno = null;
             }
         }
+
+        private void CbBreakfastType_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            BreakfastManagementVM vm = this.DataContext as BreakfastManagementVM;
+            // Refresh() selects the defaults before the view is loaded and searches by itself.
+            if (IsLoaded && vm != null)
+            {
+                vm.BreakfastTypeCommand.Execute(null);
+            }
+        }
+
+        private void CbTime_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            BreakfastManagementVM vm = this.DataContext as BreakfastManagementVM;
+            if (IsLoaded && vm != null)
+            {
+                vm.SelectedTimeCommand.Execute(null);
+            }
+        }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Common;
 using Common.ViewModelBase;
 using Common.Command;
 using System.Windows.Input;
@@ -12,11 +13,9 @@ using Telerik.Windows.Controls;
 using Microsoft.Practices.Prism.Commands;
 using Common.Utils;
 using System.Collections.ObjectModel;
-using SendMessage;
 using System.Windows.Forms;
 using System.Windows.Controls;
 using Model.UserService;
-using Model.UserModels.ExportData;
 
 
 namespace CheckIn.ViewModel
@@ -121,12 +120,9 @@ namespace CheckIn.ViewModel
 
         private void _RecycleCom()
         {
-            ChildWindow.BreakfastRecycle breakfastRecycle = new ChildWindow.BreakfastRecycle();
-            breakfastRecycle.ShowDialog();
-
-            // This runs only after the modal dialog has closed, because ShowDialog blocks until
-            // then. Each "刷新" notification re-runs the search with the preset window on the first
-            // page.
+            // The listener is registered before the modal dialog opens, because the dialog sends
+            // "刷新" as it closes, and removed after it, so each close reloads once. The
+            // notification re-runs the search with the preset window on the first page.
             Messenger.Default.Register<NotificationMessage>(this, (pm) =>
             {
                 if (pm.Notification == "刷新")
@@ -134,6 +130,9 @@ namespace CheckIn.ViewModel
                     this.BreakfastSearch(Constants.PageIndex, Constants.Pagesize,_searchType = false );
                 }
             });
+            ChildWindow.BreakfastRecycle breakfastRecycle = new ChildWindow.BreakfastRecycle();
+            breakfastRecycle.ShowDialog();
+            Messenger.Default.Unregister<NotificationMessage>(this);
         }
         #endregion
 
@@ -167,17 +166,18 @@ namespace CheckIn.ViewModel
             }
             else if (this.SelectedTime.Date == Constants.Orderdate13)
             {
-                // This moves the start back to Monday of the current week. For example, on a
-                // Wednesday DayOfWeek is 3, so the start moves by 1 - 3 = -2 days to Monday 00:00.
-                _begintime = _begintime.Value.AddDays(1 - Convert.ToInt32(_begintime.Value.DayOfWeek));
-                _endtime = _endtime.Value.AddDays(1 - Convert.ToInt32(_begintime.Value.DayOfWeek) + 7);
+                // This moves the start back to Monday of the current week and ends the window on
+                // Sunday 23:59:59. For example, on a Wednesday DayOfWeek is 3, so the start moves by
+                // (3 + 6) % 7 = 2 days back to Monday 00:00; on a Sunday (0) it moves 6 days back.
+                _begintime = _begintime.Value.AddDays(-((Convert.ToInt32(_begintime.Value.DayOfWeek) + 6) % 7));
+                _endtime = _begintime.Value.AddDays(7).AddSeconds(-1);
             }
             else if (this.SelectedTime.Date == Constants.Orderdate15)
             {
-                // This is the same Monday calculation shifted seven days earlier, giving the start
-                // of the previous week.
-                _begintime = _begintime.Value.AddDays(1 - Convert.ToInt32(_begintime.Value.DayOfWeek) - 7);
-                _endtime = _endtime.Value.AddDays(1 - Convert.ToInt32(_begintime.Value.DayOfWeek));
+                // This is the same Monday calculation shifted seven days earlier, giving the
+                // previous week from Monday 00:00 to Sunday 23:59:59.
+                _begintime = _begintime.Value.AddDays(-((Convert.ToInt32(_begintime.Value.DayOfWeek) + 6) % 7) - 7);
+                _endtime = _begintime.Value.AddDays(7).AddSeconds(-1);
             }
 
             TUBreakfastVoucher _tubreakfastvoucher = new TUBreakfastVoucher() { _roomNo = this.Roomno, _valid_date1 = _begintime, _valid_date = _endtime };

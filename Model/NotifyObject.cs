@@ -1,0 +1,22 @@
+using System.ComponentModel;
+
+namespace Model
+{
+    /// <summary>
+    /// Base of the service data contracts: raises PropertyChanged for each member that is set.
+    /// </summary>
+    public class NotifyObject : INotifyPropertyChanged
+    {
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected void Set<T>(ref T field, T value, string propertyName)
+        {
+            field = value;
+            PropertyChangedEventHandler handler = PropertyChanged;
+            if (handler != null)
+            {
+                handler(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+}
