@@ -16,7 +16,7 @@ namespace HotelServer
     /// <summary>
     /// The tables of the data file.
     /// </summary>
-    public class HotelData
+    public partial class HotelData
     {
         public THHotel Hotel = new THHotel();
         public List<HUser> Users = new List<HUser>();
