@@ -17,7 +17,7 @@ namespace Common.Control
     /// <summary>
     /// Pages through a search result: previous and next buttons and "page x / y". The total row
     /// count and the current page come from the bound page; a button raises PageChanged with the
-    /// page wanted, and the owner searches that page.
+    /// page wanted, and the owner searches that page, which then updates the bound values.
     /// </summary>
     public class DataPager : StackPanel
     {
@@ -73,7 +73,6 @@ namespace Common.Control
 
         private void GoTo(int pageIndex)
         {
-            CurrentPageIndex = pageIndex;
             EventHandler<PageChangedEventArgs> handler = PageChanged;
             if (handler != null)
             {
