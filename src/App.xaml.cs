@@ -15,6 +15,7 @@ namespace CheckIn
         {
             HotelServer.HotelServer server = HotelServer.HotelServer.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "HotelData.xml"));
             UserConnect.Service = server;
+            RoomConnect.Service = server;
             Common.User.SignIn(server.Data.Users[0], server.Data.Hotel);
             MainWindow window = new MainWindow();
             window.Show();

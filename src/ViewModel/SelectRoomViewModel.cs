@@ -7,18 +7,15 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using Common;
-using Common.Enums;
 using Common.ViewModelBase;
 using Microsoft.Practices.Prism.Commands;
 using Model;
-using Model.BLL;
-using Model.BookRoom;
 using Model.RoomService;
 using Model.ServiceConnect;
 using Model.UserModels;
 using Model.UserService;
-using Model.WorkflowService;
 using Telerik.Windows.Controls;
+using TRRoom = Model.RoomService.TRRoom;
 
 namespace CheckIn.ViewModel
 {

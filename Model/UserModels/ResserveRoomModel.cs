@@ -1,0 +1,19 @@
+using Model.UserService;
+
+namespace Model.UserModels
+{
+    /// <summary>
+    /// A room of a reservation as the service returns it.
+    /// </summary>
+    public class ResserveRoomModel
+    {
+        private TUReserveRoom _reserveRoom = new TUReserveRoom();
+
+        /// <summary>the reserved room; never null</summary>
+        public TUReserveRoom _ReserveRoom
+        {
+            get { return _reserveRoom; }
+            set { _reserveRoom = value ?? new TUReserveRoom(); }
+        }
+    }
+}
