@@ -27,5 +27,35 @@ namespace Common
         {
             return _hotel;
         }
+
+        /// <summary>
+        /// True when the signed-in operator's role carries the permission code (e.g. TSQX0023).
+        /// No operator, or no codes, means no permission.
+        /// </summary>
+        public static bool VerifyAuthority(string permCode)
+        {
+            if (_user == null || _user._perm_codes == null || string.IsNullOrEmpty(permCode))
+            {
+                return false;
+            }
+
+            foreach (string code in _user._perm_codes)
+            {
+                if (code != null && string.Equals(code.Trim(), permCode.Trim(), System.StringComparison.OrdinalIgnoreCase))
+                {
+                    return true;
+                }
+            }
+
+            return false;
+        }
+
+        /// <summary>
+        /// The role-permission check of the newer screens: the same codes as VerifyAuthority.
+        /// </summary>
+        public static bool VerifyRolePerm(string permCode)
+        {
+            return VerifyAuthority(permCode);
+        }
     }
 }

@@ -12,6 +12,11 @@ namespace Model
         protected void Set<T>(ref T field, T value, string propertyName)
         {
             field = value;
+            RaisePropertyChanged(propertyName);
+        }
+
+        protected void RaisePropertyChanged(string propertyName)
+        {
             PropertyChangedEventHandler handler = PropertyChanged;
             if (handler != null)
             {

@@ -16,6 +16,9 @@ namespace CheckIn
             HotelServer.HotelServer server = HotelServer.HotelServer.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "HotelData.xml"));
             UserConnect.Service = server;
             RoomConnect.Service = server;
+            HotelConnect.Service = server;
+            SerialNoConnect.Service = server;
+            Model.WareHouseConnect.Service = server;
             Common.User.SignIn(server.Data.Users[0], server.Data.Hotel);
             MainWindow window = new MainWindow();
             window.Show();

@@ -15,5 +15,11 @@ namespace Model.UserModels
             get { return _reserveRoom; }
             set { _reserveRoom = value ?? new TUReserveRoom(); }
         }
+
+        /// <summary>the room number shown</summary>
+        public string _RoomNumber { get; set; }
+
+        /// <summary>the room-type title shown</summary>
+        public string _RoomTypeTitle { get; set; }
     }
 }

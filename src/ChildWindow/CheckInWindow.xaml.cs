@@ -8,13 +8,13 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using CheckIn.ViewModel;
 using Common;
-using Common.Dialogs;
 using Model;
 using Model.RoomModels;
 using Model.RoomService;
 using Model.ServiceConnect;
 using Model.UserModels;
 using Model.UserService;
+using TRRoom = Model.RoomService.TRRoom;
 using Telerik.Windows.Controls;
 using Action = System.Action;
 
@@ -48,8 +48,8 @@ namespace CheckIn.ChildWindow
             // The earliest check-out date comes from the server's clock rather than the local one.
             var date = HotelConnect.GetDateTime();
             CheckOutDateTimePicker.DisplayDateStart = date;
-            // Key-card making stays off until something else enables it.
-            Makecard.IsEnabled = false;
+            // Key-card making is on only for a window opened on a given room.
+            Makecard.IsEnabled = !string.IsNullOrEmpty(roomCode);
             switch (type)
             {
                 case "1":

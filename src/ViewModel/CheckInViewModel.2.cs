@@ -8,15 +8,14 @@ using CheckIn.ViewModel;
 using Model.RoomService;
 using Model.UserModels;
 using Model.UserService;
+using TRRoom = Model.RoomService.TRRoom;
 using System.Windows.Controls;
 using Telerik.Windows.Controls;
 using System.Windows;
 using Model.ServiceConnect;
 using Model.Common;
-using Common.Helper;
 using System.Timers;
 using Model.HotelService;
-using Telerik.Windows.Extensions;
 
 namespace CheckIn.ViewModel
 {

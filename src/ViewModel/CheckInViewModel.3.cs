@@ -7,7 +7,6 @@ using System.Linq;
 using System.Text;
 using CheckIn.ChildWindow;
 using Common;
-using Common.ComboBoxSource;
 using Common.Event;
 using Common.OperationRemindServiceReference;
 using Common.ShowWindow;
@@ -475,16 +474,15 @@ namespace CheckIn.ViewModel
 
                 var message = Model.ServiceConnect.UserConnect.CheckIn(MainGuest, TuOrder, trRoom, _checkInType, tuReserve, tuTeam, obcSysConstant.ToList(), tuReserveRoom.ToArray(), lTuTogether.ToArray(), lTuCheckIn.ToArray(), tHUser, workStationNo);
 
-                // The generic success message is shown for any non-null reply. Only an exact match
-                // with the success text continues to the credit, printing, deposit and lock steps.
-                // Any other text is shown as the server's error.
+                // Only an exact match with the success text is reported as success and continues
+                // to the credit, printing, deposit and lock steps. Any other text is shown as the
+                // server's error.
                 if (message != null)
                 {
-                    //入住结果
-                    CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = Constants.SUCCESS });
-
                     if (message.Equals(Constants.SUCCESS))
                     {
+                        //入住结果
+                        CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = Constants.SUCCESS });
 
                         //判断是否是信用住   
                         if (!IsTeam && trRoom.Count() == 1)
@@ -1004,7 +1002,7 @@ namespace CheckIn.ViewModel
                                         case "中介":
                                             var tuMedRakeBacks = UserConnect.SearchUMedRakeBack(new TUMedRakeBack()
                                             {
-                                                _medi_code = checkInRoomModel.BottomTuOrder._unit_acc_no,
+                                                _medi_code = checkInRoomModel.BottomTuOrder._medi_code,
                                                 _room_type_code = checkInRoomModel.BottomTuOrder._room_type_code
                                             });
                                             if (tuMedRakeBacks.Count > 0)
@@ -1120,7 +1118,7 @@ namespace CheckIn.ViewModel
                                 _market_type = tuTeam1._market_type,
                                 PayDeposit = deposit,
                                 _name = "团队总账务",
-                                MediName = tuTeam1._market_type == Constants.KYZJ ? UserConnect.SearchUMedi(new TUMedi { _medi_code = tuTeam1._unit_acc_no }).FirstOrDefault()._medi_name : null,
+                                MediName = tuTeam1._market_type == Constants.KYZJ ? UserConnect.SearchUMedi(new TUMedi { _medi_code = TuOrder._medi_code }).FirstOrDefault()._medi_name : null,
                                 Uname = tuTeam1._market_type == Constants.KYDW ? UserConnect.SearchUProtocolUnit(new TUProtocolUnit { _archives_no = tuTeam1._unit_acc_no }).FirstOrDefault()._name : null,
                                 CardNo = tuTeam1._market_type == Constants.KYHY ? UserConnect.SearchUMember(new TUMember { _acc_no = tuTeam1._menber_no }).FirstOrDefault()._card_no : null,
                                 _check_in_time = tuTeam1._in_time,
@@ -1177,6 +1175,7 @@ namespace CheckIn.ViewModel
                         //打开锁
                         foreach (CheckInRoomModel checkInRoomModel in CheckInRoomModelObc)
                         {
+                            if (!checkInRoomModel.IsCheck) continue;
                             DoorLockModel doorLockModel = new DoorLockModel();
                             var trRoom2 = RoomConnect.SearchRRoom(
                                 new Model.RoomService.TRRoom() { _room_code = checkInRoomModel.RoomCode });

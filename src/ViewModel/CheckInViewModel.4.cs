@@ -1,22 +1,10 @@
 using System;
 using System.Linq;
 using Common;
-using Common.Checkout;
 using Common.Event;
-using Common.MemberCard;
-using Common.Print;
-using Common.Printer;
-using Common.RoomEvent;
-using Common.SalutatoryWord;
-using Common.SDCard;
 using Common.ViewModelBase;
-using Model.EventArgs;
-using Model.HotelIModel;
-using Model.HotelIService;
 using Model.HotelModels;
 using Model.HotelService;
-using Model.ImageModel;
-using Model.NationCode;
 using Model.RoomService;
 using Model.ServiceConnect;
 using Model.UserModels;
@@ -24,13 +12,8 @@ using Model.UserService;
 using System.Collections.ObjectModel;
 using System.Windows;
 using Telerik.Windows.Controls;
-using Model.LogModel;
 using Telerik.Windows;
-using Model.MakeCard;
-using Model.BaseModel;
 using System.Windows.Media.Imaging;
-using Common.CheckIn;
-using Common.Core;
 using System.ComponentModel;
 
 

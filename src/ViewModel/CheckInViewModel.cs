@@ -1,10 +1,3 @@
-using CheckIn.CommandImplement;
-using CheckIn.CommandImplement.PreRoomImplement;
-using CheckIn.Event;
-using CheckIn.IDReaderUtil;
-using CheckIn.Models;
-using CheckIn.Util;
-using CheckIn.ViewModel.Common;
 using Common.InterfaceFile.ID;
 using Common.ViewModelBase;
 using log4net;
@@ -29,7 +22,6 @@ using Common;
 using CheckIn.View;
 using Model.ServiceConnect;
 using Common.Event;
-using Common.Extensions;
 namespace CheckIn.ViewModel
 {
     /// <summary>
@@ -322,10 +314,7 @@ namespace CheckIn.ViewModel
             worker.DoWork += OnBackgroundWorkerDoWork;
             worker.RunWorkerCompleted += OnBackgroundWorkerRunWorkerCompleted;
             worker.RunWorkerAsync();
-            if (ThUserList != null && ThUserList.Count > 0)
-            {
-                ThUserModel = Common.User.GetUser();
-            }
+            ThUserModel = Common.User.GetUser();
 
 
 
@@ -611,7 +600,7 @@ namespace CheckIn.ViewModel
                 {
                     // A card read is treated as successful only when a certificate number comes
                     // back. Otherwise the guest data is left as it was.
-                    tempGuest = IdInterface.ReadCard(out result);
+                    tempGuest = IdInterface.ReadCard(ref result);
                     if (tempGuest._cert_no != null)
                     {
                         SexModel = new SexModel() { Id = tempGuest._sex == null ? 1 : (int)tempGuest._sex };

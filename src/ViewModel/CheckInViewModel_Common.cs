@@ -1035,53 +1035,6 @@ namespace CheckIn.ViewModel
             }
         }
 
-        /// <summary>
-        /// 是否现场协议标准
-        /// </summary>
-        public bool NormalStandard
-        {
-            get
-            {
-                return _normalStandard;
-            }
-            set
-            {
-                _normalStandard = value;
-                this.RaisePropertyChanged("NormalStandard");
-                if (this.NormalStandard)//如果是现场协议标准
-                {
-                    this.IsStardand = false;
-                    // The other two standard flags are cleared through their fields, so their
-                    // setters and change notifications do not run and cannot trigger their own
-                    // price or checkout recalculation.
-                    _preferentialStandard = false;
-                    _hourStandard = false;
-                    // The customer-type dropdown is realigned with the current customer before
-                    // that type's standards are loaded. Walk-in keeps the current dropdown
-                    // selection.
-                    switch (SelectCustomer.CustomerType)
-                    {
-
-                        case "1"://会员
-                            this.SelectCustomerType = this.CustomerType[1];
-                            this.GetMemberStandard();                           
-                            break;
-                        case "2"://单位
-                            this.SelectCustomerType = this.CustomerType[2];
-                            this.GetUnitStandard();                            
-                            break;
-                        case "3"://中介
-                            this.SelectCustomerType = this.CustomerType[3];
-                            this.GetMediStandard();                       
-                            break;
-                        default:
-                            this.GetSkStandard();
-                            break;
-                    }
-                }
-            }
-        }
-
         #endregion
         #endregion
     }

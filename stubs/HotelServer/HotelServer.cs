@@ -44,6 +44,7 @@ namespace HotelServer
                 HotelData data = (HotelData)new XmlSerializer(typeof(HotelData)).Deserialize(stream);
                 HotelServer server = new HotelServer(data);
                 server.MoveSeedDatesToToday();
+                server.MoveCheckInSeedDatesToToday();
                 server.MoveRoomSeedDatesToToday();
                 return server;
             }
