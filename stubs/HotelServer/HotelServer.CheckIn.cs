@@ -153,83 +153,53 @@ namespace HotelServer
         public ObservableCollection<TUGuest> SearchUGuest(TUGuest filter)
         {
             string spell = filter == null || string.IsNullOrWhiteSpace(filter._spell) ? null : filter._spell.Trim();
-            lock (_data)
-            {
-                return new ObservableCollection<TUGuest>(Query(_data.Guests, filter, "_spell")
-                    .Where(g => spell == null || (g._spell != null && g._spell.StartsWith(spell, StringComparison.OrdinalIgnoreCase))));
-            }
+            return new ObservableCollection<TUGuest>(Query(_data.Guests, filter, "_spell")
+                .Where(g => spell == null || (g._spell != null && g._spell.StartsWith(spell, StringComparison.OrdinalIgnoreCase))));
         }
 
         public ObservableCollection<MemberClient> QueryUMember(TUMember filter)
         {
-            lock (_data)
-            {
-                return new ObservableCollection<MemberClient>(Query(_data.Members, filter).Select(m => CopyInto(m, new MemberClient())));
-            }
+            return new ObservableCollection<MemberClient>(Query(_data.Members, filter).Select(m => CopyInto(m, new MemberClient())));
         }
 
         public ObservableCollection<TUMember> SearchUMember(TUMember filter)
         {
-            lock (_data)
-            {
-                return new ObservableCollection<TUMember>(Query(_data.Members, filter));
-            }
+            return new ObservableCollection<TUMember>(Query(_data.Members, filter));
         }
 
         public ObservableCollection<TUMemberType> SearchUMemberType(TUMemberType filter)
         {
-            lock (_data)
-            {
-                return new ObservableCollection<TUMemberType>(Query(_data.MemberTypes, filter));
-            }
+            return new ObservableCollection<TUMemberType>(Query(_data.MemberTypes, filter));
         }
 
         public ObservableCollection<TUProtocolUnit> SearchUProtocolUnit(TUProtocolUnit filter)
         {
-            lock (_data)
-            {
-                return new ObservableCollection<TUProtocolUnit>(Query(_data.ProtocolUnits, filter));
-            }
+            return new ObservableCollection<TUProtocolUnit>(Query(_data.ProtocolUnits, filter));
         }
 
         public ObservableCollection<TUMedi> SearchUMedi(TUMedi filter)
         {
-            lock (_data)
-            {
-                return new ObservableCollection<TUMedi>(Query(_data.Medis, filter));
-            }
+            return new ObservableCollection<TUMedi>(Query(_data.Medis, filter));
         }
 
         public ObservableCollection<TURoomPrice> QueryURoomPrice(TURoomPrice filter)
         {
-            lock (_data)
-            {
-                return new ObservableCollection<TURoomPrice>(Query(_data.RoomPrices, filter));
-            }
+            return new ObservableCollection<TURoomPrice>(Query(_data.RoomPrices, filter));
         }
 
         public ObservableCollection<TUProtocolPrice> SearchUProtocolPrice(TUProtocolPrice filter)
         {
-            lock (_data)
-            {
-                return new ObservableCollection<TUProtocolPrice>(Query(_data.ProtocolPrices, filter));
-            }
+            return new ObservableCollection<TUProtocolPrice>(Query(_data.ProtocolPrices, filter));
         }
 
         public ObservableCollection<TUMedRakeBack> SearchUMedRakeBack(TUMedRakeBack filter)
         {
-            lock (_data)
-            {
-                return new ObservableCollection<TUMedRakeBack>(Query(_data.MedRakeBacks, filter));
-            }
+            return new ObservableCollection<TUMedRakeBack>(Query(_data.MedRakeBacks, filter));
         }
 
         public ObservableCollection<TUMaleModel> SearchUMaleModel(TUMaleModel filter)
         {
-            lock (_data)
-            {
-                return new ObservableCollection<TUMaleModel>(Query(_data.MaleModels, filter));
-            }
+            return new ObservableCollection<TUMaleModel>(Query(_data.MaleModels, filter));
         }
 
         /// <summary>
@@ -237,11 +207,8 @@ namespace HotelServer
         /// </summary>
         public ObservableCollection<TUHistoryOrder> SearchUHistoryOrder(TUHistoryOrder filter)
         {
-            lock (_data)
-            {
-                return new ObservableCollection<TUHistoryOrder>(Query(_data.HistoryOrders, filter)
-                    .OrderBy(h => h._checkintime ?? DateTime.MinValue));
-            }
+            return new ObservableCollection<TUHistoryOrder>(Query(_data.HistoryOrders, filter)
+                .OrderBy(h => h._checkintime ?? DateTime.MinValue));
         }
 
         #endregion
@@ -798,10 +765,7 @@ namespace HotelServer
 
         public ObservableCollection<TUTeam> SearchUTeam(TUTeam filter)
         {
-            lock (_data)
-            {
-                return new ObservableCollection<TUTeam>(Query(_data.Teams, filter));
-            }
+            return new ObservableCollection<TUTeam>(Query(_data.Teams, filter));
         }
 
         /// <summary>

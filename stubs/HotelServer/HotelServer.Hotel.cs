@@ -72,18 +72,12 @@ namespace HotelServer
 
         public ObservableCollection<THStandard> SearchHStandard(THStandard filter)
         {
-            lock (_data)
-            {
-                return new ObservableCollection<THStandard>(Query(_data.Standards, filter));
-            }
+            return new ObservableCollection<THStandard>(Query(_data.Standards, filter));
         }
 
         public ObservableCollection<THSysConstant> SearchHSysConstant(THSysConstant filter)
         {
-            lock (_data)
-            {
-                return new ObservableCollection<THSysConstant>(Query(_data.SysConstants, filter));
-            }
+            return new ObservableCollection<THSysConstant>(Query(_data.SysConstants, filter));
         }
 
         /// <summary>
@@ -146,10 +140,7 @@ namespace HotelServer
 
         public TRHourRoom[] SearchRHourRoom(TRHourRoom filter)
         {
-            lock (_data)
-            {
-                return Query(_data.HourRooms, filter).ToArray();
-            }
+            return Query(_data.HourRooms, filter).ToArray();
         }
 
         /// <summary>
@@ -157,18 +148,12 @@ namespace HotelServer
         /// </summary>
         public TRHourRoomPrice[] SearchRHourRoomPrice(TRHourRoomPrice filter)
         {
-            lock (_data)
-            {
-                return Query(_data.HourRoomPrices, filter).ToArray();
-            }
+            return Query(_data.HourRoomPrices, filter).ToArray();
         }
 
         public TRSpecialRoom[] SearchRSpecialRoom(TRSpecialRoom filter)
         {
-            lock (_data)
-            {
-                return Query(_data.SpecialRooms, filter).ToArray();
-            }
+            return Query(_data.SpecialRooms, filter).ToArray();
         }
 
         /// <summary>
@@ -176,10 +161,7 @@ namespace HotelServer
         /// </summary>
         public TRSpecialRoomPrice[] SearchRSpecialRoomPrice(TRSpecialRoomPrice filter)
         {
-            lock (_data)
-            {
-                return Query(_data.SpecialRoomPrices, filter).ToArray();
-            }
+            return Query(_data.SpecialRoomPrices, filter).ToArray();
         }
 
         /// <summary>

@@ -52,9 +52,10 @@ namespace HotelServer
 
         /// <summary>
         /// Query by example: every public member of the filter that is not null (nor an empty
-        /// string) must equal the row's; the members named in skip are left to the caller.
+        /// string) must equal the row's; the members named in skip are left to the caller. The
+        /// tables are read under the same lock as the check-ins write them.
         /// </summary>
-        internal static IEnumerable<T> Query<T>(IEnumerable<T> table, T filter, params string[] skip)
+        internal IEnumerable<T> Query<T>(IEnumerable<T> table, T filter, params string[] skip)
         {
             List<KeyValuePair<PropertyInfo, object>> conditions = new List<KeyValuePair<PropertyInfo, object>>();
             if (filter != null)
@@ -70,7 +71,10 @@ namespace HotelServer
                     }
                 }
             }
-            return table.Where(row => conditions.All(c => c.Value.Equals(c.Key.GetValue(row, null)))).Select(Copy).ToList();
+            lock (_data)
+            {
+                return table.Where(row => conditions.All(c => c.Value.Equals(c.Key.GetValue(row, null)))).Select(Copy).ToList();
+            }
         }
 
         /// <summary>
