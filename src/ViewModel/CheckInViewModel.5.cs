@@ -47,16 +47,6 @@ namespace CheckIn.ViewModel
         /// </summary>
         private void GetMemberStandard()
         {
-            if (PreferentialStandard)
-            {
-                GetPreferentialMode();
-                return;
-            }
-            if (HourStandard)
-            {
-                GetHourMode();
-                return;
-            }
             string standardCode = null;
             if (!string.IsNullOrEmpty(SelectCustomer.MemberType))
             {
@@ -74,16 +64,6 @@ namespace CheckIn.ViewModel
         /// </summary>
         private void GetUnitStandard()
         {
-            if (PreferentialStandard)
-            {
-                GetPreferentialMode();
-                return;
-            }
-            if (HourStandard)
-            {
-                GetHourMode();
-                return;
-            }
             SetCustomerStandard(SelectCustomer.StandardCode);
         }
 
@@ -92,6 +72,21 @@ namespace CheckIn.ViewModel
         /// </summary>
         private void GetMediStandard()
         {
+            SetCustomerStandard(SelectCustomer.StandardCode);
+        }
+
+        /// <summary>
+        /// Unless the promotional or hourly mode is on, loads the given standard (the default
+        /// member type's when the customer has none),
+        /// selects it for the order and row 0, sets the departure to the hotel's date plus
+        /// _days at the standard's out time (12:00 without one), prices the order by the
+        /// customer's rates (GetNormalPrice) and writes departure and the hand-price flag over
+        /// every room, as GetSkStandard does for walk-ins; each room is priced by its own room
+        /// type.
+        /// </summary>
+        private void SetCustomerStandard(string standardCode)
+        {
+            // The promotional and hourly modes take over, as in GetSkStandard.
             if (PreferentialStandard)
             {
                 GetPreferentialMode();
@@ -102,19 +97,6 @@ namespace CheckIn.ViewModel
                 GetHourMode();
                 return;
             }
-            SetCustomerStandard(SelectCustomer.StandardCode);
-        }
-
-        /// <summary>
-        /// Loads the given standard (the default member type's when the customer has none),
-        /// selects it for the order and row 0, sets the departure to the hotel's date plus
-        /// _days at the standard's out time (12:00 without one), prices the order by the
-        /// customer's rates (GetNormalPrice) and writes departure and the hand-price flag over
-        /// every room, as GetSkStandard does for walk-ins; each room is priced by its own room
-        /// type.
-        /// </summary>
-        private void SetCustomerStandard(string standardCode)
-        {
             if (string.IsNullOrEmpty(standardCode))
             {
                 var defaultTypes = UserConnect.SearchUMemberType(new TUMemberType { _system_default = "0", _hotel_code = User.GetHotel()._hotel_code });
