@@ -207,9 +207,45 @@ namespace CheckIn
             OpenCheckIn(model.RoomCode, model, "2", 0);
         }
 
-        private void Refresh_Click(object sender, RoutedEventArgs e)
+        /// <summary>
+        /// Opens the new check-in window and reloads the choices after it has closed.
+        /// </summary>
+        private void OpenCheckInNew(CheckInNew window)
         {
+            window.ShowDialog();
             RefreshCheckInChoices();
+        }
+
+        private void NewWalkInSingle_Click(object sender, RoutedEventArgs e)
+        {
+            OpenCheckInNew(new CheckInNew(1));
+        }
+
+        private void NewWalkInTeam_Click(object sender, RoutedEventArgs e)
+        {
+            OpenCheckInNew(new CheckInNew(2));
+        }
+
+        private void NewVacantRoom_Click(object sender, RoutedEventArgs e)
+        {
+            CheckInRoomModel model = SelectedRoomModel();
+            if (model == null)
+            {
+                MessageBox.Show("请选择空房");
+                return;
+            }
+            OpenCheckInNew(new CheckInNew(model));
+        }
+
+        private void NewReserve_Click(object sender, RoutedEventArgs e)
+        {
+            CheckInRoomModel model = SelectedReserveModel();
+            if (model == null)
+            {
+                MessageBox.Show("请选择已排房的预订单");
+                return;
+            }
+            OpenCheckInNew(new CheckInNew(model.DestineManagementBusModel));
         }
     }
 }

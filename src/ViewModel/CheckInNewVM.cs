@@ -2,8 +2,6 @@ namespace CheckIn.ViewModel
 {
     using CheckIn.ChildWindow;
     using Common;
-    using Common.CommonView;
-    using Common.Control;
     using Common.Event;
     using Common.InterfaceFile.ID;
     using Common.ShowWindow;
@@ -1682,7 +1680,7 @@ namespace CheckIn.ViewModel
             // that is sent with the check-in.
             model._ReserveRoomList.ToList().ForEach(x => this.ReserveRoomListModel.Add(x._ReserveRoom));
             this.CheckInVisibility = Visibility.Visible;
-            this._SelectRoomVisibility = Visibility.Collapsed;
+            this.SelectRoomVisibility = Visibility.Collapsed;
             var checkInTemlate = new CTUCheckIn();
             // CommonInit runs after the reservation model is set and before the main guest is
             // filled from the reservation. Its ResetBind call therefore starts from an empty
@@ -2148,20 +2146,23 @@ namespace CheckIn.ViewModel
             if (model != null)
             {
                 // The reader is paused while the companion dialog is open, so card reads do not
-                // fill guest rows meanwhile. A new timer starts afterwards.
+                // fill guest rows meanwhile. A new timer starts afterwards when a reader is set.
                 this.StopTimerBeforeClosed();
                 var childWindow = new TogetherNew(model._Tutogethers) { Owner = Application.Current.MainWindow };
                 childWindow.ShowDialog();
-                this.GenerateTimer();
+                if (!String.IsNullOrEmpty(_dllName))
+                {
+                    this.GenerateTimer();
+                }
 
                 var viewmodel = childWindow.DataContext as TogetherNewViewModel;
-                // Companions go into a fixed array of ten slots. With ten or more companions no
+                // Companions go into a fixed array of ten slots. With more than ten companions no
                 // slot is filled and all ten stay null.
                 TUGuest[] tugests = new TUGuest[10];
                 if (viewmodel != null)
                 {
                     var tugestCollection = viewmodel.TogetherObc;
-                    if (tugestCollection.Count < 10)
+                    if (tugestCollection.Count <= 10)
                     {
                         for (int i = 0; i < tugestCollection.Count; i++)
                         {
