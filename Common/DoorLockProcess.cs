@@ -38,16 +38,10 @@ namespace Common
         }
 
         /// <summary>
-        /// Writes the card without asking; returns the message for the operator.
+        /// Writes the card that CheckCard has allowed; returns the message for the operator.
         /// </summary>
-        public static string MakeCard(DoorLockModel model, int mode)
+        private static string MakeCard(DoorLockModel model, int mode)
         {
-            string problem = CheckCard(model);
-            if (problem != null)
-            {
-                return problem;
-            }
-
             LockCard card = new LockCard
             {
                 LockNo = model.TrRoom._interface_code.Trim(),
