@@ -1,9 +1,10 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace Model
 {
     /// <summary>
-    /// Base of the service data contracts: raises PropertyChanged for each member that is set.
+    /// Base of the service data contracts: raises PropertyChanged for each member whose value changes.
     /// </summary>
     public class NotifyObject : INotifyPropertyChanged
     {
@@ -11,6 +12,10 @@ namespace Model
 
         protected void Set<T>(ref T field, T value, string propertyName)
         {
+            if (EqualityComparer<T>.Default.Equals(field, value))
+            {
+                return;
+            }
             field = value;
             RaisePropertyChanged(propertyName);
         }

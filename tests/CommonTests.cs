@@ -4,7 +4,10 @@ using System.IO;
 using System.Text;
 using Common;
 using Common.Utils;
+using Devices;
 using Model.Common;
+using PrintDocument;
+using PrintDocument.PrintModel;
 using Xunit;
 
 namespace Tests
@@ -73,6 +76,39 @@ namespace Tests
             Assert.Equal("R101", copy._room_code);
             Assert.Equal("101", copy._room_no);
             Assert.Equal("SR", copy._room_type_code);
+        }
+
+        [Fact]
+        public void EachRoomsSlipNamesItsOwnOrder()
+        {
+            // the check-in window hands the relation's first order for every room
+            List<string> firstOrder = new List<string> { "O-FIRST" };
+            string[] orders = { "O-" + Guid.NewGuid().ToString("N"), "O-" + Guid.NewGuid().ToString("N") };
+            CommonPrint.Print("RZD", firstOrder, false, new CheckInPrintModel { OrderNo = orders[0], RoomNo = "301" }, "0");
+            CommonPrint.Print("RZD", firstOrder, false, new CheckInPrintModel { OrderNo = orders[1], RoomNo = "302" }, "0");
+
+            foreach (string order in orders)
+            {
+                string[] files = Directory.GetFiles(SlipPrinter.Folder, "RZD_" + order + "_*.txt");
+                Assert.Single(files);
+                string text = File.ReadAllText(files[0]);
+                Assert.Contains("订单号：" + order, text);
+                Assert.DoesNotContain("O-FIRST", text);
+            }
+        }
+
+        [Fact]
+        public void AnOrderSetToAnEqualValueRaisesNoChange()
+        {
+            // the check-in window's days/departure latch waits for no event when the days stay equal
+            Model.UserService.TUOrder order = new Model.UserService.TUOrder { _days = 1 };
+            List<string> raised = new List<string>();
+            order.PropertyChanged += (sender, e) => raised.Add(e.PropertyName);
+
+            order._days = 1;
+            Assert.Empty(raised);
+            order._days = 2;
+            Assert.Equal(new[] { "_days" }, raised);
         }
     }
 }

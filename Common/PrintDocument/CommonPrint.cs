@@ -14,7 +14,7 @@ namespace PrintDocument
     {
         /// <summary>
         /// Prints a slip. billType: "RZD" (a room's registration slip) or "TEAMRZD" (the team's).
-        /// orderNos: the order numbers the slip is for. preview: true only builds the text,
+        /// orderNos: the order numbers the slip is for, used where the model names no OrderNo. preview: true only builds the text,
         /// nothing is printed. mode: "1" for an order taken through a third party (its room
         /// price was agreed there and is not printed), "0" otherwise.
         /// </summary>
@@ -23,7 +23,7 @@ namespace PrintDocument
             string text = BuildText(billType, orderNos, model, mode);
             if (!preview)
             {
-                SlipPrinter.Print(billType + "_" + orderNos[0], text);
+                SlipPrinter.Print(billType + "_" + (string.IsNullOrEmpty(model.OrderNo) ? orderNos[0] : model.OrderNo), text);
             }
         }
 
@@ -37,7 +37,7 @@ namespace PrintDocument
             text.AppendLine(model.HotelName ?? "");
             text.AppendLine(string.IsNullOrEmpty(model.InvoiceName) ? (team ? "团队入住登记单" : "入住登记单") : model.InvoiceName);
             Line(text, "单号", model.InvoiceNo);
-            Line(text, "订单号", string.Join(",", orderNos.ToArray()));
+            Line(text, "订单号", string.IsNullOrEmpty(model.OrderNo) ? string.Join(",", orderNos.ToArray()) : model.OrderNo);
             Line(text, "打印时间", model.PrintTime);
             text.AppendLine("--------------------------------");
 

@@ -945,7 +945,7 @@ namespace CheckIn.ViewModel
 
                                             break;
                                         case "会员":
-                                            var tuMembers = UserConnect.SearchUMember(new TUMember { _acc_no = checkInRoomModel.BottomTuOrder._member_acc_no });
+                                            var tuMembers = UserConnect.SearchUMember(new TUMember { _acc_no = TuOrder._member_acc_no });
 
                                             if (tuMembers.Count > 0)
                                             {
@@ -977,7 +977,7 @@ namespace CheckIn.ViewModel
                                         case "单位":
                                             var tuProtocolPrices = UserConnect.SearchUProtocolPrice(new TUProtocolPrice()
                                             {
-                                                _archives_no = checkInRoomModel.BottomTuOrder._unit_acc_no,
+                                                _archives_no = TuOrder._unit_acc_no,
                                                 _room_type_code = checkInRoomModel.BottomTuOrder._room_type_code
                                             });
                                             if (tuProtocolPrices.Count > 0)
@@ -1002,7 +1002,7 @@ namespace CheckIn.ViewModel
                                         case "中介":
                                             var tuMedRakeBacks = UserConnect.SearchUMedRakeBack(new TUMedRakeBack()
                                             {
-                                                _medi_code = checkInRoomModel.BottomTuOrder._medi_code,
+                                                _medi_code = TuOrder._medi_code,
                                                 _room_type_code = checkInRoomModel.BottomTuOrder._room_type_code
                                             });
                                             if (tuMedRakeBacks.Count > 0)

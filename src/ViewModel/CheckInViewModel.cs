@@ -212,6 +212,7 @@ namespace CheckIn.ViewModel
                         MainGuest._birthday = Convert.ToDateTime(guestInfoAarry[4].ToString());
                         MainGuest._address = guestInfoAarry[5].ToString();
                         MainGuest._regions = guestInfoAarry[6].ToString();
+                        SexModel = MainGuest._sex == 2 ? SexList[1] : SexList[0];
                     }
                     //可连住处理
                     CheckInRoomModelObc[i].BottomTuGuest._name = guestInfoAarry[0].ToString();
@@ -530,7 +531,7 @@ namespace CheckIn.ViewModel
                     checkInRoomModel.RoomType = r._RoomTypeTitle;
                     checkInRoomModel.RoomTypeCode = r._ReserveRoom._roomtype_code;
                     checkInRoomModel.BottomTuGuest = new TUGuest();
-                    checkInRoomModel.BottomTuOrder = new TUOrder();
+                    checkInRoomModel.BottomTuOrder = new TUOrder() { _room_type_code = r._ReserveRoom._roomtype_code };
                     // TuOrder._price is overwritten for each room and then copied into that room's
                     // own order, so after the loop the main order holds the last room's price.
                     TuOrder._price = r._ReserveRoom._price;
