@@ -24,9 +24,6 @@ namespace Common.Control
         public static readonly DependencyProperty TotalCountProperty = DependencyProperty.Register(
             "TotalCount", typeof(int), typeof(DataPager), new PropertyMetadata(0, OnPagingChanged));
 
-        public static readonly DependencyProperty PageSizeProperty = DependencyProperty.Register(
-            "PageSize", typeof(int), typeof(DataPager), new PropertyMetadata(Constants.Pagesize, OnPagingChanged));
-
         public static readonly DependencyProperty CurrentPageIndexProperty = DependencyProperty.Register(
             "CurrentPageIndex", typeof(int), typeof(DataPager), new PropertyMetadata(Constants.PageIndex, OnPagingChanged));
 
@@ -54,12 +51,6 @@ namespace Common.Control
             set { SetValue(TotalCountProperty, value); }
         }
 
-        public int PageSize
-        {
-            get { return (int)GetValue(PageSizeProperty); }
-            set { SetValue(PageSizeProperty, value); }
-        }
-
         public int CurrentPageIndex
         {
             get { return (int)GetValue(CurrentPageIndexProperty); }
@@ -68,7 +59,7 @@ namespace Common.Control
 
         public int PageCount
         {
-            get { return Math.Max(1, (TotalCount + PageSize - 1) / PageSize); }
+            get { return Math.Max(1, (TotalCount + Constants.Pagesize - 1) / Constants.Pagesize); }
         }
 
         private void GoTo(int pageIndex)

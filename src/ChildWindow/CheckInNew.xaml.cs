@@ -55,14 +55,6 @@ namespace CheckIn.ChildWindow
             this.Attach();
         }
 
-        /// <summary>
-        /// The view model of this window.
-        /// </summary>
-        public CheckInNewVM ViewModel
-        {
-            get { return _viewModel; }
-        }
-
         private void Attach()
         {
             if (Application.Current != null && Application.Current.MainWindow != null && Application.Current.MainWindow != this)

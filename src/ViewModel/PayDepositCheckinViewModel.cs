@@ -18,7 +18,6 @@ namespace CheckIn.ViewModel
     public class PayDepositCheckinViewModel : BaseViewModel
     {
         private readonly AccountsOrder _order;
-        private readonly ObservableCollection<Accounts> _accounts;
         private ObservableCollection<TUDeposit> _deposits = new ObservableCollection<TUDeposit>();
         private string _money;
         private string _selectPayWay;
@@ -27,27 +26,10 @@ namespace CheckIn.ViewModel
         public PayDepositCheckinViewModel(AccountsOrder order, ObservableCollection<Accounts> accounts, string remark)
         {
             _order = order ?? new AccountsOrder();
-            _accounts = accounts ?? new ObservableCollection<Accounts>();
             _remark = remark;
             _money = _order.PayDeposit == null ? "" : _order.PayDeposit.Value.ToString(CultureInfo.InvariantCulture);
             _selectPayWay = PayWays[0];
             LoadDeposits();
-        }
-
-        /// <summary>
-        /// 订单
-        /// </summary>
-        public AccountsOrder Order
-        {
-            get { return _order; }
-        }
-
-        /// <summary>
-        /// 账务 (as handed in by the caller)
-        /// </summary>
-        public ObservableCollection<Accounts> Accounts
-        {
-            get { return _accounts; }
         }
 
         /// <summary>

@@ -16,7 +16,6 @@ namespace CheckIn.ViewModel
     /// </summary>
     public class SelectKyViewMode : BaseViewModel
     {
-        private GuestState _guestState;
         private string _customerType = "1";
         private string _keyword;
         private ObservableCollection<CheckInCustomer> _customerList = new ObservableCollection<CheckInCustomer>();
@@ -26,16 +25,7 @@ namespace CheckIn.ViewModel
 
         public SelectKyViewMode(GuestState guestState)
         {
-            _guestState = guestState ?? new GuestState();
             Search();
-        }
-
-        /// <summary>
-        /// 调用方状态 (1 = check-in)
-        /// </summary>
-        public GuestState GuestState
-        {
-            get { return _guestState; }
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
-// Stand-in for the door-lock system's card encoder: no hardware. It records each card it is
-// asked to write and appends it to CheckInLockCards.txt in the temp folder.
+// Stand-in for the door-lock system's card encoder: no hardware. It appends each card it is
+// asked to write to CheckInLockCards.txt in the temp folder.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
@@ -27,19 +26,6 @@ namespace Devices
     public static class LockCardEncoder
     {
         private static readonly object Sync = new object();
-        private static readonly List<LockCard> WrittenCards = new List<LockCard>();
-
-        /// <summary>Cards written so far by this process.</summary>
-        public static List<LockCard> Written
-        {
-            get
-            {
-                lock (Sync)
-                {
-                    return new List<LockCard>(WrittenCards);
-                }
-            }
-        }
 
         /// <summary>The file each written card is appended to.</summary>
         public static string LogFile
@@ -57,7 +43,6 @@ namespace Devices
 
             lock (Sync)
             {
-                WrittenCards.Add(card);
                 string line = string.Format("{0:yyyy-MM-dd HH:mm:ss}\tlock {1}\troom {2}\t{3:yyyy-MM-dd HH:mm} - {4:yyyy-MM-dd HH:mm}\tmode {5}{6}",
                     DateTime.Now, card.LockNo, card.RoomNo, card.ValidFrom, card.ValidTo, card.Mode, Environment.NewLine);
                 try
@@ -66,7 +51,7 @@ namespace Devices
                 }
                 catch (IOException)
                 {
-                    // the record in memory is enough for the stand-in
+                    // the log line is only a record; the stand-in card counts as written
                 }
             }
 

@@ -1,5 +1,5 @@
 // Stand-in for the slip printer: no hardware. Each printed slip is written as a text file to
-// the CheckInPrints folder in the temp folder (and kept as LastText).
+// the CheckInPrints folder in the temp folder.
 using System;
 using System.IO;
 using System.Text;
@@ -12,7 +12,6 @@ namespace Devices
     public static class SlipPrinter
     {
         private static readonly object Sync = new object();
-        private static string _lastText;
 
         /// <summary>The folder the printed slips go to.</summary>
         public static string Folder
@@ -20,24 +19,11 @@ namespace Devices
             get { return Path.Combine(Path.GetTempPath(), "CheckInPrints"); }
         }
 
-        /// <summary>The text of the last slip printed by this process.</summary>
-        public static string LastText
-        {
-            get
-            {
-                lock (Sync)
-                {
-                    return _lastText;
-                }
-            }
-        }
-
         /// <summary>Prints the text; returns the file it went to.</summary>
         public static string Print(string documentName, string text)
         {
             lock (Sync)
             {
-                _lastText = text;
                 Directory.CreateDirectory(Folder);
                 string safeName = string.IsNullOrEmpty(documentName) ? "slip" : documentName;
                 foreach (char c in Path.GetInvalidFileNameChars())

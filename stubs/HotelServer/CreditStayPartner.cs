@@ -1,7 +1,7 @@
 // Stand-in for the third-party credit-stay partner (信用住: the guest stays without a deposit and
 // the partner settles the bill), which the hotel service asks on the client's behalf. The real
-// partner is not reachable here: this stand-in answers "0" (the hotel has not signed up, the guest
-// does not qualify) unless a test's own call sets another answer.
+// partner is not reachable here: this stand-in always answers "0" (the hotel has not signed up,
+// the guest does not qualify).
 namespace HotelServer
 {
     /// <summary>
@@ -9,27 +9,16 @@ namespace HotelServer
     /// </summary>
     public class CreditStayPartner
     {
-        private string _registrationAnswer = "0";
-        private string _qualificationAnswer = "0";
-
         /// <summary>
-        /// The answer to "has this hotel signed up?": "1" signed, "0" not signed (the default).
+        /// The answer to "has this hotel signed up?": "1" signed, "0" not signed.
         /// </summary>
-        public string RegistrationAnswer
-        {
-            get { return _registrationAnswer; }
-            set { _registrationAnswer = value; }
-        }
+        private readonly string _registrationAnswer = "0";
 
         /// <summary>
         /// The answer to "does this guest qualify?": "成功" qualifies, "1" qualifies after signing,
-        /// "0" not qualified (the default), any other text an error.
+        /// "0" not qualified, any other text an error.
         /// </summary>
-        public string QualificationAnswer
-        {
-            get { return _qualificationAnswer; }
-            set { _qualificationAnswer = value; }
-        }
+        private readonly string _qualificationAnswer = "0";
 
         /// <summary>
         /// Whether the hotel with that code at the partner has signed up for the credit stay.

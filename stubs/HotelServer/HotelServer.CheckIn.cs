@@ -63,14 +63,6 @@ namespace HotelServer
         private readonly CreditStayPartner _creditStay = new CreditStayPartner();
 
         /// <summary>
-        /// The stand-in of the credit-stay partner this server asks (a test may set its answers).
-        /// </summary>
-        public CreditStayPartner CreditStay
-        {
-            get { return _creditStay; }
-        }
-
-        /// <summary>
         /// The seeded reservations' departure times keep their distance from RoomSeedToday and
         /// move with the arrival times; runs before MoveRoomSeedDatesToToday, which moves those
         /// and resets RoomSeedToday.
