@@ -20,17 +20,16 @@ namespace Common
                 return;
             }
 
+            Action show = delegate { MessageBox.Show(e.Message, Constants.TOOLTIPTITLE, MessageBoxButton.OK, MessageBoxImage.Information); };
             Application app = Application.Current;
-            if (app == null || app.Dispatcher.CheckAccess())
+            if (app == null)
             {
-                MessageBox.Show(e.Message, Constants.TOOLTIPTITLE, MessageBoxButton.OK, MessageBoxImage.Information);
+                show();
             }
             else
             {
-                app.Dispatcher.Invoke(new Action(delegate
-                {
-                    MessageBox.Show(e.Message, Constants.TOOLTIPTITLE, MessageBoxButton.OK, MessageBoxImage.Information);
-                }));
+                // runs at once when already on the UI thread
+                app.Dispatcher.Invoke(show);
             }
         }
     }

@@ -41,21 +41,20 @@ namespace Common.Utils
             HSSFWorkbook workbook = new HSSFWorkbook();
             ISheet sheet = workbook.CreateSheet("Sheet1");
             IRow header = sheet.CreateRow(0);
-            int column = 0;
+            List<KeyValuePair<string, PropertyInfo>> properties = new List<KeyValuePair<string, PropertyInfo>>();
             foreach (KeyValuePair<string, string> pair in customExportData)
             {
-                header.CreateCell(column++).SetCellValue(pair.Value);
+                header.CreateCell(properties.Count).SetCellValue(pair.Value);
+                properties.Add(new KeyValuePair<string, PropertyInfo>(pair.Key, typeof(T).GetProperty(pair.Key)));
             }
             int rowIndex = 1;
             foreach (T item in dataToExport)
             {
                 IRow row = sheet.CreateRow(rowIndex++);
-                column = 0;
-                foreach (KeyValuePair<string, string> pair in customExportData)
+                for (int column = 0; column < properties.Count; column++)
                 {
-                    PropertyInfo property = typeof(T).GetProperty(pair.Key);
-                    object value = transform(pair.Key, property.GetValue(item, null));
-                    row.CreateCell(column++).SetCellValue(value == null ? "" : value.ToString());
+                    object value = transform(properties[column].Key, properties[column].Value.GetValue(item, null));
+                    row.CreateCell(column).SetCellValue(value == null ? "" : value.ToString());
                 }
             }
             using (FileStream stream = new FileStream(SavePath, FileMode.Create, FileAccess.Write))

@@ -52,7 +52,7 @@ namespace Common.Utils
                 }
             }
 
-            return lowerCase ? result.ToString().ToLowerInvariant() : result.ToString().ToUpperInvariant();
+            return lowerCase ? result.ToString().ToLowerInvariant() : result.ToString();
         }
 
         /// <summary>

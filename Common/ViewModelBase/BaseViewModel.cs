@@ -1,21 +1,11 @@
-using System.ComponentModel;
+using Model;
 
 namespace Common.ViewModelBase
 {
     /// <summary>
     /// Base of the view models: raises PropertyChanged.
     /// </summary>
-    public class BaseViewModel : INotifyPropertyChanged
+    public class BaseViewModel : NotifyObject
     {
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        public void RaisePropertyChanged(string propertyName)
-        {
-            PropertyChangedEventHandler handler = PropertyChanged;
-            if (handler != null)
-            {
-                handler(this, new PropertyChangedEventArgs(propertyName));
-            }
-        }
     }
 }

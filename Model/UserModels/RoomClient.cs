@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using Model.RoomService;
 
 namespace Model.UserModels
@@ -6,10 +5,8 @@ namespace Model.UserModels
     /// <summary>
     /// A room in the room picker: the room, the state shown and whether it is ticked.
     /// </summary>
-    public class RoomClient : INotifyPropertyChanged
+    public class RoomClient : NotifyObject
     {
-        public event PropertyChangedEventHandler PropertyChanged;
-
         private TRRoom _room;
         private string _rState;
         private bool _isCheck;
@@ -19,68 +16,34 @@ namespace Model.UserModels
         public TRRoom Room
         {
             get { return _room; }
-            set
-            {
-                if (_room == value) return;
-                _room = value;
-                RaisePropertyChanged("Room");
-            }
+            set { Set(ref _room, value, "Room"); }
         }
 
         /// <summary>room-state code shown in the picker</summary>
         public string RState
         {
             get { return _rState; }
-            set
-            {
-                if (_rState == value) return;
-                _rState = value;
-                RaisePropertyChanged("RState");
-            }
+            set { Set(ref _rState, value, "RState"); }
         }
 
         /// <summary>ticked; raises "IsCheck" only when the value really changes</summary>
         public bool IsCheck
         {
             get { return _isCheck; }
-            set
-            {
-                if (_isCheck == value) return;
-                _isCheck = value;
-                RaisePropertyChanged("IsCheck");
-            }
+            set { Set(ref _isCheck, value, "IsCheck"); }
         }
 
         /// <summary>room-type title</summary>
         public string RoomType
         {
             get { return _roomType; }
-            set
-            {
-                if (_roomType == value) return;
-                _roomType = value;
-                RaisePropertyChanged("RoomType");
-            }
+            set { Set(ref _roomType, value, "RoomType"); }
         }
 
         public TRRoomType TRoomType
         {
             get { return _tRoomType; }
-            set
-            {
-                if (_tRoomType == value) return;
-                _tRoomType = value;
-                RaisePropertyChanged("TRoomType");
-            }
-        }
-
-        private void RaisePropertyChanged(string propertyName)
-        {
-            PropertyChangedEventHandler handler = PropertyChanged;
-            if (handler != null)
-            {
-                handler(this, new PropertyChangedEventArgs(propertyName));
-            }
+            set { Set(ref _tRoomType, value, "TRoomType"); }
         }
     }
 }

@@ -207,7 +207,7 @@ namespace CheckIn.ViewModel
                 return;
             }
             bool letters = text.All(ch => ch < 128 && char.IsLetter(ch));
-            string spell = letters ? text.ToUpperInvariant() : new Common.Utils.GetPingyin().Convert(text, false);
+            string spell = new Common.Utils.GetPingyin().Convert(text, false);
             var found = string.IsNullOrEmpty(spell)
                 ? UserConnect.SearchUGuest(new TUGuest { _name = text })
                 : UserConnect.SearchUGuest(new TUGuest { _spell = spell });

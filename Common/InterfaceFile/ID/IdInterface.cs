@@ -28,19 +28,13 @@ namespace Common.InterfaceFile.ID
         }
 
         /// <summary>
-        /// Reads the card on the reader. Never null: a guest with _cert_no null means no card
+        /// Reads the card on the reader; the callers check FileExists first. Never null: a guest with _cert_no null means no card
         /// (message tells why). With a card: _name, _cert_no, _cert_type "0" (resident ID),
         /// _sex (0 = female, 1 = male), _birthday, _nationality, _address and _photo.
         /// </summary>
         public static TUGuest ReadCard(ref string message)
         {
             TUGuest guest = new TUGuest();
-            if (!FileExists())
-            {
-                message = Constants.IDFileNotExists;
-                return guest;
-            }
-
             IdCard card = IdCardReader.Read();
             if (card == null)
             {
