@@ -89,6 +89,8 @@ namespace CheckIn
                 return null;
             }
             ObservableCollection<ResserveRoomModel> rooms = UserConnect.SearchUReserveRoom(new TUReserveRoom { _main_order_no = reserve._order_no });
+            ResserveRoomModel first = null;
+            TRRoom firstRoom = null;
             foreach (ResserveRoomModel r in rooms)
             {
                 r._RoomTypeTitle = RoomTypeTitle(r._ReserveRoom._roomtype_code);
@@ -96,15 +98,18 @@ namespace CheckIn
                 {
                     TRRoom room = RoomConnect.SearchRRoom(new TRRoom { _room_code = r._ReserveRoom._room_code }).FirstOrDefault();
                     r._RoomNumber = room == null ? null : room._room_no;
+                    if (first == null && r._ReserveRoom._state == "0" && !string.IsNullOrEmpty(r._RoomNumber))
+                    {
+                        first = r;
+                        firstRoom = room;
+                    }
                 }
             }
-            ObservableCollection<CheckInStandard> standards = ReserveStandards(reserve);
-            ResserveRoomModel first = rooms.FirstOrDefault(r => r._ReserveRoom._state == "0" && !string.IsNullOrEmpty(r._RoomNumber));
             if (first == null)
             {
                 return null;
             }
-            TRRoom firstRoom = RoomConnect.SearchRRoom(new TRRoom { _room_code = first._ReserveRoom._room_code }).First();
+            ObservableCollection<CheckInStandard> standards = ReserveStandards(reserve);
             return new CheckInRoomModel
             {
                 Id = firstRoom._id.GetValueOrDefault(),

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -18,12 +17,6 @@ namespace CheckIn.ChildWindow
     public partial class CheckInNew : RadWindow
     {
         private readonly CheckInNewVM _viewModel;
-
-        /// <summary>
-        /// Set while the view writes the departure date into the date picker, so that the
-        /// picker's change is not taken for the user's.
-        /// </summary>
-        private bool _syncingOutDate;
 
         /// <summary>
         /// Manual check-in: 1 opens the individual tab, 2 the team tab.
@@ -62,12 +55,10 @@ namespace CheckIn.ChildWindow
                 this.Owner = Application.Current.MainWindow;
             }
             this.DataContext = _viewModel;
-            _viewModel.PropertyChanged += ViewModel_PropertyChanged;
             // The view model sends Send<string, CheckInNew>("Close") after a check-in and on
             // Cancel; it reaches every open CheckInNew.
             Messenger.Default.Register<string>(this, OnMessage);
             this.Closed += CheckInNew_Closed;
-            this.SyncOutDatePicker();
         }
 
         private void OnMessage(string message)
@@ -85,30 +76,7 @@ namespace CheckIn.ChildWindow
         private void CheckInNew_Closed(object sender, EventArgs e)
         {
             _viewModel.StopTimerBeforeClosed();
-            _viewModel.PropertyChanged -= ViewModel_PropertyChanged;
             Messenger.Default.Unregister(this);
-        }
-
-        private void ViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
-        {
-            if (e.PropertyName == "OutTime")
-            {
-                if (this.Dispatcher.CheckAccess())
-                {
-                    this.SyncOutDatePicker();
-                }
-                else
-                {
-                    this.Dispatcher.BeginInvoke(new Action(this.SyncOutDatePicker));
-                }
-            }
-        }
-
-        private void SyncOutDatePicker()
-        {
-            _syncingOutDate = true;
-            OutDatePicker.SelectedDate = _viewModel.OutTime == null ? (DateTime?)null : _viewModel.OutTime.Value.Date;
-            _syncingOutDate = false;
         }
 
         #region 宾客姓名联想
@@ -239,16 +207,11 @@ namespace CheckIn.ChildWindow
         }
 
         /// <summary>
-        /// The user picked a departure date: the time of day is kept and the day count follows.
+        /// The user picked a departure date (the converter keeps its time of day): the day count
+        /// follows.
         /// </summary>
-        private void OutDatePicker_SelectedDateChanged(object sender, SelectionChangedEventArgs e)
+        private void OutDatePicker_SourceUpdated(object sender, System.Windows.Data.DataTransferEventArgs e)
         {
-            if (_syncingOutDate || OutDatePicker.SelectedDate == null)
-            {
-                return;
-            }
-            DateTime time = _viewModel.OutTime ?? DateTime.Now;
-            _viewModel.OutTime = OutDatePicker.SelectedDate.Value.Date + time.TimeOfDay;
             ICommand command = _viewModel.OutDateChangCommand;
             if (command.CanExecute("2"))
             {

@@ -9,15 +9,14 @@ namespace CheckIn.ChildWindow
     /// <summary>
     /// 随行客人: edits the companions of one room. After ShowDialog the caller reads
     /// TogetherViewModel.RetrunCollection from DataContext: the edited companions after OK, the
-    /// room's companions unchanged after cancel.
+    /// room's companions unchanged after cancel. The one caller always opens it editable.
     /// </summary>
     public partial class Together : RadWindow
     {
         public Together(ObservableCollection<TUTogether> current, bool editable)
         {
             InitializeComponent();
-            TogetherGrid.IsReadOnly = !editable;
-            this.DataContext = new TogetherViewModel(current, editable);
+            this.DataContext = new TogetherViewModel(current);
         }
 
         private void OkButton_Click(object sender, RoutedEventArgs e)

@@ -1173,9 +1173,8 @@ namespace CheckIn.ViewModel
 
 
                         //打开锁
-                        foreach (CheckInRoomModel checkInRoomModel in CheckInRoomModelObc)
+                        foreach (CheckInRoomModel checkInRoomModel in listCheckInRoomModel)
                         {
-                            if (!checkInRoomModel.IsCheck) continue;
                             DoorLockModel doorLockModel = new DoorLockModel();
                             var trRoom2 = RoomConnect.SearchRRoom(
                                 new Model.RoomService.TRRoom() { _room_code = checkInRoomModel.RoomCode });

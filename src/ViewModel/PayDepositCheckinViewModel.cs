@@ -149,7 +149,6 @@ namespace CheckIn.ViewModel
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = result ?? "押金保存失败" });
                 return false;
             }
-            LoadDeposits();
             CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "押金已收取：" + money.ToString(CultureInfo.InvariantCulture) });
             return true;
         }

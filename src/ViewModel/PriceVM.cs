@@ -12,9 +12,6 @@ namespace CheckIn.ViewModel
         /// <summary>plan: a price set by hand</summary>
         public const int HandPricePlan = 1;
 
-        /// <summary>plan: the price of the current customer and standard</summary>
-        public const int StandardPricePlan = 0;
-
         private decimal? _price;
 
         private int _roomPricePlan = HandPricePlan;
@@ -63,44 +60,6 @@ namespace CheckIn.ViewModel
             {
                 this._roomPricePlan = value;
                 this.RaisePropertyChanged("RoomPricePlan");
-                this.RaisePropertyChanged("IsHandPrice");
-                this.RaisePropertyChanged("IsStandardPrice");
-            }
-        }
-
-        /// <summary>
-        /// The hand-price radio button.
-        /// </summary>
-        public bool IsHandPrice
-        {
-            get
-            {
-                return this._roomPricePlan == HandPricePlan;
-            }
-            set
-            {
-                if (value)
-                {
-                    this.RoomPricePlan = HandPricePlan;
-                }
-            }
-        }
-
-        /// <summary>
-        /// The standard-price radio button.
-        /// </summary>
-        public bool IsStandardPrice
-        {
-            get
-            {
-                return this._roomPricePlan == StandardPricePlan;
-            }
-            set
-            {
-                if (value)
-                {
-                    this.RoomPricePlan = StandardPricePlan;
-                }
             }
         }
 

@@ -17,13 +17,11 @@ namespace CheckIn.ViewModel
         private ObservableCollection<TogetherModel> _rows = new ObservableCollection<TogetherModel>();
         private ObservableCollection<TogetherModel> _retrunCollection = new ObservableCollection<TogetherModel>();
         private TogetherModel _selectedRow;
-        private readonly bool _editable;
         private RelayCommand _addCommand;
         private RelayCommand _deleteCommand;
 
-        public TogetherViewModel(ObservableCollection<TUTogether> current, bool editable)
+        public TogetherViewModel(ObservableCollection<TUTogether> current)
         {
-            _editable = editable;
             if (current != null)
             {
                 foreach (TUTogether together in current)
@@ -36,14 +34,6 @@ namespace CheckIn.ViewModel
                     });
                 }
             }
-        }
-
-        /// <summary>
-        /// 是否可编辑
-        /// </summary>
-        public bool Editable
-        {
-            get { return _editable; }
         }
 
         /// <summary>
@@ -106,10 +96,6 @@ namespace CheckIn.ViewModel
         /// </summary>
         public void Add()
         {
-            if (!_editable)
-            {
-                return;
-            }
             TogetherModel row = new TogetherModel { Together = new TUTogether(), IsSave = true };
             Rows.Add(row);
             SelectedRow = row;
@@ -117,7 +103,7 @@ namespace CheckIn.ViewModel
 
         public void Delete(TogetherModel row)
         {
-            if (!_editable || row == null)
+            if (row == null)
             {
                 return;
             }
@@ -129,10 +115,6 @@ namespace CheckIn.ViewModel
         /// </summary>
         public void Confirm()
         {
-            if (!_editable)
-            {
-                return;
-            }
             ObservableCollection<TogetherModel> result = new ObservableCollection<TogetherModel>();
             foreach (TogetherModel row in Rows)
             {
