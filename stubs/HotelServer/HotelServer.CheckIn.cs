@@ -59,26 +59,9 @@ namespace HotelServer
         private const string Success = "成功";
         private const string GuestTable = "t_u_guest";
         private const string GuestPhoto = "宾客相片";
+        private const string CreditStayLine = "本次入住为信用住,免押金,离店时由信用住平台结算";
 
         private readonly CreditStayPartner _creditStay = new CreditStayPartner();
-
-        /// <summary>
-        /// The seeded reservations' departure times keep their distance from RoomSeedToday and
-        /// move with the arrival times; runs before MoveRoomSeedDatesToToday, which moves those
-        /// and resets RoomSeedToday.
-        /// </summary>
-        private void MoveCheckInSeedDatesToToday()
-        {
-            if (_data.RoomSeedToday == null)
-            {
-                return;
-            }
-            TimeSpan shift = DateTime.Today - _data.RoomSeedToday.Value.Date;
-            foreach (TUReserve reserve in _data.Reserves)
-            {
-                reserve._out_time = reserve._out_time + shift;
-            }
-        }
 
         #region credit-stay partner
 
@@ -111,28 +94,28 @@ namespace HotelServer
                 {
                     return "没有找到入住订单";
                 }
-                string partnerHotel = _data.Hotel == null ? null : _data.Hotel._qlyhotelcode;
-                bool accepted;
-                if (reserve != null && reserve._order_type == "6")
+                if (!CreditStayAccepted(reserve, row._order_no, guest ?? new TUGuest()))
                 {
-                    accepted = _creditStay.ConfirmCheckIn(partnerHotel, reserve._order_no);
-                    if (!accepted)
-                    {
-                        return "更新信用住订单入住状态失败:该酒店没有签约信用住";
-                    }
-                }
-                else
-                {
-                    TUGuest who = guest ?? new TUGuest();
-                    accepted = _creditStay.RegisterStay(partnerHotel, row._order_no, who._name, who._cert_no);
-                    if (!accepted)
-                    {
-                        return "创建信用住订单失败:该酒店没有签约信用住或客人无信用住资格";
-                    }
+                    return reserve != null && reserve._order_type == "6"
+                        ? "更新信用住订单入住状态失败:该酒店没有签约信用住"
+                        : "创建信用住订单失败:该酒店没有签约信用住或客人无信用住资格";
                 }
                 row._order_type = "6";
-                return Success + ":本次入住为信用住,免押金,离店时由信用住平台结算";
+                return Success + ":" + CreditStayLine;
             }
+        }
+
+        /// <summary>
+        /// Asks the partner: for an online credit-stay reservation (_order_type "6") whether its
+        /// order may check in, otherwise whether it registers a new credit stay for the guest.
+        /// The caller holds the lock.
+        /// </summary>
+        private bool CreditStayAccepted(TUReserve reserve, string orderNo, TUGuest guest)
+        {
+            string partnerHotel = _data.Hotel == null ? null : _data.Hotel._qlyhotelcode;
+            return reserve != null && reserve._order_type == "6"
+                ? _creditStay.ConfirmCheckIn(partnerHotel, reserve._order_no)
+                : _creditStay.RegisterStay(partnerHotel, orderNo, guest._name, guest._cert_no);
         }
 
         #endregion
@@ -371,7 +354,6 @@ namespace HotelServer
                 DateTime now = DateTime.Now;
                 now = now.AddTicks(-(now.Ticks % TimeSpan.TicksPerSecond));
                 string relaCode = isBooking ? storedReserve._order_no : NextSerial("RC");
-                string partnerHotel = _data.Hotel == null ? null : _data.Hotel._qlyhotelcode;
                 bool thirdAccepted = false;
                 List<TUOrder> newOrders = new List<TUOrder>();
                 int nextOrderId = _data.Orders.Count == 0 ? 1 : _data.Orders.Max(o => o._id.GetValueOrDefault()) + 1;
@@ -412,10 +394,7 @@ namespace HotelServer
                     // a credit stay asked by the new window goes to the partner
                     if (order._order_type == "6")
                     {
-                        bool accepted = storedReserve != null && storedReserve._order_type == "6"
-                            ? _creditStay.ConfirmCheckIn(partnerHotel, storedReserve._order_no)
-                            : _creditStay.RegisterStay(partnerHotel, order._order_no, guest._name, guest._cert_no);
-                        if (accepted)
+                        if (CreditStayAccepted(storedReserve, order._order_no, guest))
                         {
                             thirdAccepted = true;
                         }
@@ -453,7 +432,9 @@ namespace HotelServer
                         _create_time = now
                     });
                 }
-                if (request.MainGuest != null && !string.IsNullOrWhiteSpace(request.MainGuest._name))
+                // the main guest is stored here unless a row above has stored it already
+                if (request.MainGuest != null && !string.IsNullOrWhiteSpace(request.MainGuest._name)
+                    && request.CheckIns.All(c => c._tuGestField != null && c._tuGestField != request.MainGuest))
                 {
                     SaveGuest(request.MainGuest);
                 }
@@ -486,7 +467,7 @@ namespace HotelServer
                     CheckinTime = now,
                     RelaCode = relaCode,
                     ThirdIsSuceess = thirdAccepted,
-                    ThirdRemark = thirdAccepted ? "本次入住为信用住,免押金,离店时由信用住平台结算" : null
+                    ThirdRemark = thirdAccepted ? CreditStayLine : null
                 };
             }
         }

@@ -14,8 +14,6 @@ namespace HotelServer
 
     public partial class HotelServer
     {
-        private readonly object _depositLock = new object();
-
         /// <summary>
         /// Stores a copy of the deposit with a new id and the time it was taken. Refused without
         /// an order number or relation code, without a positive amount or without a payment way.
@@ -34,7 +32,7 @@ namespace HotelServer
             {
                 return "请选择付款方式";
             }
-            lock (_depositLock)
+            lock (_data)
             {
                 TUDeposit row = Copy(deposit);
                 row._id = _data.Deposits.Count == 0 ? 1 : _data.Deposits.Max(d => d._id.GetValueOrDefault()) + 1;
@@ -46,10 +44,7 @@ namespace HotelServer
 
         public ObservableCollection<TUDeposit> SearchUDeposit(TUDeposit filter)
         {
-            lock (_depositLock)
-            {
-                return new ObservableCollection<TUDeposit>(Query(_data.Deposits, filter).OrderBy(d => d._id));
-            }
+            return new ObservableCollection<TUDeposit>(Query(_data.Deposits, filter).OrderBy(d => d._id));
         }
     }
 }

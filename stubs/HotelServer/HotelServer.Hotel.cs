@@ -132,10 +132,7 @@ namespace HotelServer
         /// </summary>
         public ObservableCollection<HUser> QueryHUser(THUser filter)
         {
-            lock (_data)
-            {
-                return new ObservableCollection<HUser>(_data.Users.Select(Copy));
-            }
+            return new ObservableCollection<HUser>(Query(_data.Users, null));
         }
 
         public TRHourRoom[] SearchRHourRoom(TRHourRoom filter)

@@ -39,7 +39,7 @@ namespace HotelServer
         /// </summary>
         public ObservableCollection<BuildingCategory> SearchRBuilding(TRBuilding filter)
         {
-            return new ObservableCollection<BuildingCategory>(_data.Buildings.Select(Copy));
+            return new ObservableCollection<BuildingCategory>(Query(_data.Buildings, null));
         }
 
         /// <summary>
@@ -103,14 +103,16 @@ namespace HotelServer
             List<string> held = _data.RepairPlans
                 .Where(p => p._state == 2 && (p._begin_time == null || p._begin_time <= end) && (p._end_time == null || p._end_time >= start))
                 .Select(p => p._room_code).ToList();
+            HashSet<string> reserves = new HashSet<string>();
             for (DateTime day = start.Date; day < end.Date; day = day.AddDays(1))
             {
-                foreach (TUReserve reserve in SearchUReserve(new TUReserve { _in_time1 = day, _state = "0" }))
-                {
-                    held.AddRange(SearchUReserveRoom(new TUReserveRoom { _main_order_no = reserve._order_no, _state = "0", _roomtype_code = typeCode })
-                        .Where(m => !string.IsNullOrWhiteSpace(m._ReserveRoom._room_code))
-                        .Select(m => m._ReserveRoom._room_code));
-                }
+                reserves.UnionWith(SearchUReserve(new TUReserve { _in_time1 = day, _state = "0" }).Select(r => r._order_no));
+            }
+            foreach (string orderNo in reserves)
+            {
+                held.AddRange(SearchUReserveRoom(new TUReserveRoom { _main_order_no = orderNo, _state = "0", _roomtype_code = typeCode })
+                    .Where(m => !string.IsNullOrWhiteSpace(m._ReserveRoom._room_code))
+                    .Select(m => m._ReserveRoom._room_code));
             }
 
             return rooms.Where(r => !held.Contains(r._room_code))
@@ -170,6 +172,7 @@ namespace HotelServer
             foreach (TUReserve reserve in _data.Reserves)
             {
                 reserve._in_time = reserve._in_time + shift;
+                reserve._out_time = reserve._out_time + shift;
             }
             _data.RoomSeedToday = DateTime.Today;
         }

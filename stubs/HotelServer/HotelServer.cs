@@ -44,7 +44,6 @@ namespace HotelServer
                 HotelData data = (HotelData)new XmlSerializer(typeof(HotelData)).Deserialize(stream);
                 HotelServer server = new HotelServer(data);
                 server.MoveSeedDatesToToday();
-                server.MoveCheckInSeedDatesToToday();
                 server.MoveRoomSeedDatesToToday();
                 return server;
             }
