@@ -57,7 +57,7 @@ namespace CheckIn.ViewModel
         /// <summary>
         /// 阿里信用住已验证标识
         /// </summary>
-        public int CreditInNetSignFlag;
+        public int CreditInNetSignFlag = -1;
 
         /// <summary>
         /// 是否为预订入住
@@ -886,17 +886,16 @@ namespace CheckIn.ViewModel
                 foreach (var checkIn in this.CheckInList)
                 {
                     int openBreakfastNum1 = 0;
-                    // Rows priced by hand keep their price when the guest source or type changes.
-                    // Their breakfast still ends up "0", because the counter is filled only by the
-                    // pricing call.
+                    // Rows priced by hand keep their price and breakfast when the guest source or
+                    // type changes. The others take both from the pricing call.
                     if (checkIn.RoomPricePlan != Constants.FJFASGFJ)
                     {
                         checkIn.RoomPricePlan = this.GetRoomPricePlan();
 
                         checkIn._tuOrderField._price = this.GetRoomPriceByCurCustomerAndStandard(checkIn._trRoomField._room_type_code, ref openBreakfastNum1);
-                    }
 
-                    checkIn._tuOrderField._breakfast = openBreakfastNum1.ToString();
+                        checkIn._tuOrderField._breakfast = openBreakfastNum1.ToString();
+                    }
                 }
             }
         }
@@ -964,7 +963,7 @@ namespace CheckIn.ViewModel
             this.configThread = new System.Threading.Thread(this.GetAuthorizedConfig);
             this.configThread.IsBackground = true;
             // The credit signing state is fetched on a background thread so the screen does not
-            // wait for it. Until it arrives, CreditInNetSignFlag keeps its default 0.
+            // wait for it. Until it arrives, CreditInNetSignFlag stays -1 and the check-in asks again.
             this.configThread.Priority = System.Threading.ThreadPriority.Highest;
             this.configThread.Start();
 
@@ -1140,10 +1139,11 @@ namespace CheckIn.ViewModel
         {
             if (this.MainGuest._photo != null)
             {
-                // An empty photo array is cleared before decoding.
+                // An empty photo array is cleared and leaves the image as it is.
                 if (this.MainGuest._photo.Length <= 0)
                 {
                     this.MainGuest._photo = null;
+                    return;
                 }
                 Application.Current.Dispatcher.Invoke(new Action(() =>
                 {
@@ -1623,16 +1623,15 @@ namespace CheckIn.ViewModel
                     }
                 }
 
-                // Hourly stays leave after the standard's hour length, counted from server time.
-                // With no positive length, three hours are added to the departure time already
-                // set, which must not be null here.
+                // Hourly stays leave after the standard's hour length, counted from server time,
+                // or three hours after server time when the standard has no positive length.
                 if (this.SelectedCheckInStandard.TimeLength > 0 && this.SelectedCheckInStandard.TimeLength != null)
                 {
                     this.OutTime = Model.ServiceConnect.HotelConnect.GetDateTime().AddHours(Convert.ToDouble((object)this.SelectedCheckInStandard.TimeLength));
                 }
                 else
                 {
-                    this.OutTime = (this.OutTime.Value).AddHours(3);
+                    this.OutTime = Model.ServiceConnect.HotelConnect.GetDateTime().AddHours(3);
                 }
             }
         }
