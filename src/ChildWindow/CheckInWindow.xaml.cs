@@ -26,8 +26,7 @@ namespace CheckIn.ChildWindow
         private SelectKyViewMode _selectVm;
         private string _roomCode;
         /// <summary>
-        /// Shared two-second timer that hides the tip popup. Each key-up adds another Elapsed
-        /// handler, so handlers pile up over the window's lifetime.
+        /// Shared two-second timer that hides the tip popup. Its Elapsed handler is attached once.
         /// </summary>
         private Timer timer = new Timer(2000);
         private int _checkinType = 0;
@@ -335,6 +334,7 @@ namespace CheckIn.ChildWindow
         private void UIElement_OnKeyUp(object sender, KeyEventArgs e)
         {
             tipPopup.IsOpen = true;
+            timer.Elapsed -= timer_Elapsed;
             timer.Elapsed += timer_Elapsed;
             timer.Start();
             // Each key-up shows the tip and restarts the two-second countdown.

@@ -50,17 +50,19 @@ namespace CheckIn.ViewModel
                     // while the latch is still false, so the handler runs once more with the value
                     // 1. Only that pass sets the latch and moves the departure time.
                     if (TuOrder._days == 0)
+                    {
                         TuOrder._days = 1;
+                        return;
+                    }
 
-                    // The latch is set before the departure time is written. The
-                    // "_due_check_out_time" notification that follows is then swallowed and does
-                    // not recompute days.
-                    _isEditDay = true;
-
-                    // When no departure time is set yet, only the day count changes. The latch
-                    // stays set and swallows the next notification of either property.
+                    // When no departure time is set yet, only the day count changes.
                     if (TuOrder._due_check_out_time.HasValue)
                     {
+                        // The latch is set before the departure time is written. The
+                        // "_due_check_out_time" notification that follows is then swallowed and
+                        // does not recompute days.
+                        _isEditDay = true;
+
                         // The time of day of the old departure is kept, and the date is moved to
                         // the hotel's current date plus _days. Example: old departure 14:00 and
                         // _days = 3 on a hotel date of the 10th gives the 13th at 14:00.
@@ -72,15 +74,15 @@ namespace CheckIn.ViewModel
                 // Departure time changed by the user. If the latch is set, this change came from
                 // the "_days" branch above, so the latch is cleared and nothing is recomputed.
                 case "_due_check_out_time":  //计算的结果集 天数
-                    if (_isEditDay)
+                    // A cleared departure leaves the days as they are.
+                    if (_isEditDay || !TuOrder._due_check_out_time.HasValue)
                     {
                         _isEditDay = false;
                         return;
                     }
                     _isEditDay = true;
                     // Whole calendar days between the hotel's current date and the departure date.
-                    // The time of day is ignored, so leaving at 23:00 tomorrow counts as 1. This
-                    // expects _due_check_out_time to have a value here.
+                    // The time of day is ignored, so leaving at 23:00 tomorrow counts as 1.
                     var compareday = (int)(Convert.ToDateTime(TuOrder._due_check_out_time.Value.Date) - HotelConnect.GetDateTime().Date).TotalDays;
                     // Leaving on the same day still counts as a one-day stay.
                     if (compareday == 0)
@@ -175,10 +177,11 @@ namespace CheckIn.ViewModel
         /// <summary>
         /// Sets type, market category, rate-plan list and rates to match the selected customer's
         /// kind. "1" is member, "2" is corporate (unit), "3" is agent, and anything else is
-        /// walk-in. Every call adds the SelectCustomer_PropertyChanged handler one more time.
+        /// walk-in. The SelectCustomer_PropertyChanged handler is attached once per customer.
         /// </summary>
         public void ChangedCust()
         {
+            SelectCustomer.PropertyChanged -= SelectCustomer_PropertyChanged;
             SelectCustomer.PropertyChanged += SelectCustomer_PropertyChanged;
             switch (SelectCustomer.CustomerType)
             {
@@ -586,9 +589,9 @@ namespace CheckIn.ViewModel
                 }
                 else
                 {
-                    // This branch only runs when listTimeSpan is null, and then dataTimeSpan is
-                    // still empty.
-                    TuOrder._due_check_out_time = DateTime.Parse(dataTimeSpan + "12:00");
+                    // Without an OutTime, departure is 12:00 by the same rule: tomorrow when the
+                    // hotel's time is already past it.
+                    TuOrder._due_check_out_time = dataTime.TimeOfDay > TimeSpan.FromHours(12) ? dataTime.Date.AddDays(1).AddHours(12) : dataTime.Date.AddHours(12);
                 }
                 GetSpecialPrice();
                 // Price, departure and the hand-price flag from TuOrder are written over every
@@ -645,9 +648,8 @@ namespace CheckIn.ViewModel
                 }
                 else
                 {
-                    // Without an hour count, 3 hours are added to the current departure time, not
-                    // to the current time. This expects _due_check_out_time to have a value.
-                    TuOrder._due_check_out_time = TuOrder._due_check_out_time.Value.AddHours(3);
+                    // Without an hour count, departure is the hotel's time plus 3 hours.
+                    TuOrder._due_check_out_time = HotelConnect.GetDateTime().AddHours(3);
                 }
                 GetHourPrice();
                 if (CheckInRoomModelObc.Count > 0)

@@ -149,12 +149,12 @@ namespace CheckIn.ViewModel
 
             }
 
-            if (SelectCustomerType != null)
+            if (!string.IsNullOrWhiteSpace(SelectMarketType))
             {
                 TuOrder._channel = SelectMarketType;     //渠道
             }
 
-            if (!string.IsNullOrWhiteSpace(SelectMarketType))
+            if (SelectCustomerType != null)
             {
                 TuOrder._market_type = SelectCustomerType.CustName;   //市场类型
             }

@@ -123,13 +123,11 @@ namespace CheckIn.ViewModel
                                 B = _db.ToShortDateString();
                             }
                         }
-                        // When the plan has no out time, B stays empty and the parsed string is
-                        // just "12:00". That parses as today's noon, so the no-out-time case never
-                        // rolls to the next day.
+                        // When the plan has no out time, check-out is 12:00 by the same rule.
                         if (_time != null)
                             _db = DateTime.Parse(B + " " + _time.Value.ToString("HH:mm"));
                         else
-                            _db = DateTime.Parse(B + "12:00");
+                            _db = _db.TimeOfDay > TimeSpan.FromHours(12) ? _db.Date.AddDays(1).AddHours(12) : _db.Date.AddHours(12);
                         TuOrder._due_check_out_time = _db;
 
                         GetSpecialPrice();
@@ -192,10 +190,8 @@ namespace CheckIn.ViewModel
                         }
                         else//钟点房时长无默认值暂时默认为3小时
                         {
-                            // This adds three hours to whatever expected check-out is already set,
-                            // not to the current time. It assumes _due_check_out_time has a value;
-                            // .Value throws if it is null.
-                            TuOrder._due_check_out_time = TuOrder._due_check_out_time.Value.AddHours(3);
+                            // Without a plan length, check-out is server time plus three hours.
+                            TuOrder._due_check_out_time = HotelConnect.GetDateTime().AddHours(3);
                         }
 
                     }

@@ -161,13 +161,16 @@ namespace CheckIn.ViewModel
                 this.Init();
             }
 
-            // Only an empty string skips this block; any other room code, including one that
-            // matches no room, goes on to the lookup.
+            // Only an empty string skips this block. A room code that matches no room skips the
+            // police lookup.
             if (roomCode != "")//空房入住
             {
                 GetCurRoom(RoomCode);
-                string roomno = curRoom._room_no;
-                GetGuestInofobyPolice(roomno, 0);
+                if (curRoom != null)
+                {
+                    string roomno = curRoom._room_no;
+                    GetGuestInofobyPolice(roomno, 0);
+                }
             }
         }
         /// <summary>
@@ -215,13 +218,18 @@ namespace CheckIn.ViewModel
                         SexModel = MainGuest._sex == 2 ? SexList[1] : SexList[0];
                     }
                     //可连住处理
-                    CheckInRoomModelObc[i].BottomTuGuest._name = guestInfoAarry[0].ToString();
-                    CheckInRoomModelObc[i].BottomTuGuest._sex = Convert.ToInt16(guestInfoAarry[1].ToString());
-                    CheckInRoomModelObc[i].BottomTuGuest._cert_type = "0";
-                    CheckInRoomModelObc[i].BottomTuGuest._cert_no = guestInfoAarry[3].ToString();
-                    CheckInRoomModelObc[i].BottomTuGuest._birthday = Convert.ToDateTime(guestInfoAarry[4].ToString());
-                    CheckInRoomModelObc[i].BottomTuGuest._address = guestInfoAarry[5].ToString();
-                    CheckInRoomModelObc[i].BottomTuGuest._regions = guestInfoAarry[6].ToString();
+                    // A reservation's rows are made later (BookingInit), so without row i only
+                    // MainGuest is filled.
+                    if (i < CheckInRoomModelObc.Count)
+                    {
+                        CheckInRoomModelObc[i].BottomTuGuest._name = guestInfoAarry[0].ToString();
+                        CheckInRoomModelObc[i].BottomTuGuest._sex = Convert.ToInt16(guestInfoAarry[1].ToString());
+                        CheckInRoomModelObc[i].BottomTuGuest._cert_type = "0";
+                        CheckInRoomModelObc[i].BottomTuGuest._cert_no = guestInfoAarry[3].ToString();
+                        CheckInRoomModelObc[i].BottomTuGuest._birthday = Convert.ToDateTime(guestInfoAarry[4].ToString());
+                        CheckInRoomModelObc[i].BottomTuGuest._address = guestInfoAarry[5].ToString();
+                        CheckInRoomModelObc[i].BottomTuGuest._regions = guestInfoAarry[6].ToString();
+                    }
                 }
             }
             catch (Exception ex)
@@ -370,7 +378,7 @@ namespace CheckIn.ViewModel
                 CheckInRoomModelObc.Add(new CheckInRoomModel());
                 CheckInRoomModelObc[0].IsCheck = true;
                 GetCurRoom(RoomCode);
-                TuOrder._room_type_code = curRoom._room_type_code;
+                if (curRoom != null) TuOrder._room_type_code = curRoom._room_type_code;
                 CheckInRoomModelObc[0].BottomTuGuest = new TUGuest();
                 CheckInRoomModelObc[0].BottomTuOrder = TuOrder;
                 CheckInRoomModelObc[0].BottomCheckInStandardObc = CheckInStandardObc;
@@ -535,11 +543,14 @@ namespace CheckIn.ViewModel
                     // TuOrder._price is overwritten for each room and then copied into that room's
                     // own order, so after the loop the main order holds the last room's price.
                     TuOrder._price = r._ReserveRoom._price;
-                    // Hand-priced rooms switch to plan index 1. SelectHousePlan is not reset, so
-                    // later rooms in the same loop also get index 1.
+                    // Hand-priced rooms switch to plan index 1, and the others take plan index 0.
                     if (r._ReserveRoom._is_handprice == 1)
                     {
                         SelectHousePlan = HousePlanObc[1];
+                    }
+                    else
+                    {
+                        SelectHousePlan = HousePlanObc[0];
                     }
                     checkInRoomModel.Status = r._ReserveRoom._state;
 
@@ -711,7 +722,7 @@ namespace CheckIn.ViewModel
                     {
                         //针对客放对象赋值
                         MainGuest = tempGuest;
-                        if (MainGuest._photo != null)
+                        if (MainGuest._photo != null && MainGuest._photo.Length > 0)
                         {
                             MemoryStream memStream = new MemoryStream(MainGuest._photo);
                             memStream.Seek(0, SeekOrigin.Begin);

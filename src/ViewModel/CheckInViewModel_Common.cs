@@ -87,7 +87,7 @@ namespace CheckIn.ViewModel
                     switch (smallbusinestype)
                     {
                         case ("取消预订  ")://取消预订
-                            Logtype = Constants.LogType.入住日志 + "-" + 1;
+                            Logtype = Constants.LogType.预订日志.ToString() + 1 + "-" + 1;
                             break;
                         case ("修改预订 ")://修改预订
                             Logtype = Constants.LogType.预订日志.ToString() + 1 + "-" + 2;
@@ -111,7 +111,7 @@ namespace CheckIn.ViewModel
                            switch (smallbusinestype)
                     {
                         // This label is compared exactly as written, including any whitespace.
-                        case ("团体入住 "):
+                        case ("团体入住"):
                             Logtype = Constants.LogType.预订日志.ToString() + 2 + "-" + 1;
                             break;
                         case ("预订入住"):
@@ -465,15 +465,14 @@ namespace CheckIn.ViewModel
                 if (this.HourStandard)//钟点入住
                 {
                     // An hourly stay ends a TimeLength number of hours after the current time from
-                    // HotelConnect. Otherwise 3 hours are added to the existing due checkout time,
-                    // which must already have a value.
+                    // HotelConnect, or 3 hours after it when the standard has no length.
                     if (SelectCheckInStandard.TimeLength > 0&&SelectCheckInStandard.TimeLength!=null)//钟点时长不为0
                     {
                         this.TuOrder._due_check_out_time = HotelConnect.GetDateTime().AddHours(Convert.ToDouble(SelectCheckInStandard.TimeLength));
                     }
                     else
                     {
-                        this.TuOrder._due_check_out_time = this.TuOrder._due_check_out_time.Value.AddHours(3);   
+                        this.TuOrder._due_check_out_time = HotelConnect.GetDateTime().AddHours(3);
                     }
                     // The price is looked up after the checkout time is set, using the newly
                     // selected standard's code.
@@ -508,7 +507,7 @@ namespace CheckIn.ViewModel
                     }
                     else
                     {
-                        this.TuOrder._due_check_out_time = DateTime.Parse(Day + " " + "12:00");
+                        this.TuOrder._due_check_out_time = dt.TimeOfDay > TimeSpan.FromHours(12) ? dt.Date.AddDays(1).AddHours(12) : dt.Date.AddHours(12);
                     }
                     GetSpecialPrice();
                 }
