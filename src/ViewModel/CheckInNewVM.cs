@@ -2435,7 +2435,7 @@ namespace CheckIn.ViewModel
                 return false;
             }
 
-            if (this.OutTime != null && this.OutTime < DateTime.Now)
+            if (this.OutTime == null || this.OutTime < DateTime.Now)
             {
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "预离时间不能小于当前时间" });
                 return false;
@@ -3234,7 +3234,8 @@ namespace CheckIn.ViewModel
                     break;
                 case "2":
                     // Tag 2 recomputes the day count from the departure date as whole calendar
-                    // days.
+                    // days. A cleared departure leaves the day count as it is.
+                    if (!this.OutTime.HasValue) break;
                     this.DayNum = (this.OutTime.Value.Date - curDate.Date).Days;
                     break;
             }
@@ -3335,6 +3336,8 @@ namespace CheckIn.ViewModel
         {
             this.IdImage = null;
             this.MainGuest = null;
+            // The first row belongs to the main guest, so it takes the new empty one.
+            if (this.CheckInList.Any()) this.CheckInList[0]._tuGestField = this.MainGuest;
             this.ConsumptionRecordStr = null;
         }
         #endregion
