@@ -54,6 +54,11 @@ namespace CheckIn.ViewModel
                 }
 
             }
+            else if (_checkInType == "3" || _checkInType == "4")
+            {
+                // A team attempt that stopped before the check-in turns back to its own type.
+                _checkInType = _checkInType == "4" ? "2" : "1";
+            }
             //天数不能为负数
             if (TuOrder._days < 0)
             {

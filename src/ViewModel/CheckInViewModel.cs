@@ -179,7 +179,12 @@ namespace CheckIn.ViewModel
         /// <param name="roomCode"></param>
         private void GetCurRoom(string roomCode)
         {
-            if (curRoom == null)
+            // A window opened without a room prices by its first room row.
+            if (string.IsNullOrEmpty(roomCode) && CheckInRoomModelObc.Any())
+            {
+                roomCode = CheckInRoomModelObc[0].RoomCode;
+            }
+            if (curRoom == null || curRoom._room_code != roomCode)
             {
                 Model.RoomService.TRRoom tquery = new Model.RoomService.TRRoom();
                 tquery._room_code = roomCode;
@@ -543,14 +548,11 @@ namespace CheckIn.ViewModel
                     // TuOrder._price is overwritten for each room and then copied into that room's
                     // own order, so after the loop the main order holds the last room's price.
                     TuOrder._price = r._ReserveRoom._price;
-                    // Hand-priced rooms switch to plan index 1, and the others take plan index 0.
+                    // Hand-priced rooms switch to plan index 1. SelectHousePlan is not reset, so
+                    // later rooms in the same loop also get index 1.
                     if (r._ReserveRoom._is_handprice == 1)
                     {
                         SelectHousePlan = HousePlanObc[1];
-                    }
-                    else
-                    {
-                        SelectHousePlan = HousePlanObc[0];
                     }
                     checkInRoomModel.Status = r._ReserveRoom._state;
 

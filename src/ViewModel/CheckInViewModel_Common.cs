@@ -45,15 +45,16 @@ namespace CheckIn.ViewModel
         /// <returns></returns>
         private string GetCheckIn(string businestype)
         {
-            // Only "2" (group) and "3" (reservation) are special. Any other value, including null
-            // or empty, is logged as a direct check-in.
+            // Only "3"/"4" (team) and "2" (reservation) are special. Any other value, including
+            // null or empty, is logged as a direct check-in.
             string RZLog = string.Empty;
             switch(businestype)
             {
-                case "2":  
+                case "3":
+                case "4":
                 RZLog= Constants.Rzddlog.团体入住.ToString();
                 break;
-                case "3":
+                case "2":
                 RZLog= Constants.Rzddlog.预订入住.ToString();
                 break;
                 default:
