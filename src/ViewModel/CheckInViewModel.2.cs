@@ -591,7 +591,7 @@ namespace CheckIn.ViewModel
                 {
                     // Without an OutTime, departure is 12:00 by the same rule: tomorrow when the
                     // hotel's time is already past it.
-                    TuOrder._due_check_out_time = dataTime.TimeOfDay > TimeSpan.FromHours(12) ? dataTime.Date.AddDays(1).AddHours(12) : dataTime.Date.AddHours(12);
+                    TuOrder._due_check_out_time = NoonDeparture(dataTime);
                 }
                 GetSpecialPrice();
                 // Price, departure and the hand-price flag from TuOrder are written over every

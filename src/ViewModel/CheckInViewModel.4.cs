@@ -127,7 +127,7 @@ namespace CheckIn.ViewModel
                         if (_time != null)
                             _db = DateTime.Parse(B + " " + _time.Value.ToString("HH:mm"));
                         else
-                            _db = _db.TimeOfDay > TimeSpan.FromHours(12) ? _db.Date.AddDays(1).AddHours(12) : _db.Date.AddHours(12);
+                            _db = NoonDeparture(_db);
                         TuOrder._due_check_out_time = _db;
 
                         GetSpecialPrice();

@@ -40,6 +40,16 @@ namespace CheckIn.ViewModel
             }
         }
         /// <summary>
+        /// The departure for a standard with no out time: 12:00 on the hotel's date, or the next
+        /// day's 12:00 when the hotel's time is already past it.
+        /// </summary>
+        private static DateTime NoonDeparture(DateTime hotelTime)
+        {
+            DateTime noon = hotelTime.Date.AddHours(12);
+            return hotelTime > noon ? noon.AddDays(1) : noon;
+        }
+
+        /// <summary>
         /// 获取入住日志类型
         /// </summary>
         /// <returns></returns>
@@ -508,7 +518,7 @@ namespace CheckIn.ViewModel
                     }
                     else
                     {
-                        this.TuOrder._due_check_out_time = dt.TimeOfDay > TimeSpan.FromHours(12) ? dt.Date.AddDays(1).AddHours(12) : dt.Date.AddHours(12);
+                        this.TuOrder._due_check_out_time = NoonDeparture(dt);
                     }
                     GetSpecialPrice();
                 }
