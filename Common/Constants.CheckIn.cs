@@ -1,7 +1,7 @@
 namespace Common
 {
     /// <summary>
-    /// Codes, display values and messages of the check-in windows (issues 4 and 5).
+    /// Codes, display values and messages of the check-in windows.
     /// </summary>
     public partial class Constants
     {
