@@ -221,20 +221,20 @@ namespace CheckIn.ViewModel
 
             // Only FFANG rows add to the issued total and only HSHOU rows add to the collected
             // total. Rows in any other state count toward neither.
-            var _querytt = from p in _query.ToList()
+            var _grantQuery = from p in _query.ToList()
                            where p._state == Constants.FFANG
                            select p;
-            _querytt.ToList().ForEach(x =>
+            _grantQuery.ToList().ForEach(x =>
             {
                 grantCount = grantCount + x._num;
             });
 
             this.GrantCount = grantCount.Value;
 
-            var _querydd = from p in _query.ToList()
+            var _recycleQuery = from p in _query.ToList()
                            where p._state == Constants.HSHOU
                            select p;
-            _querydd.ToList().ForEach(x =>
+            _recycleQuery.ToList().ForEach(x =>
             {
                 recycleCount = recycleCount + x._num;
             });
