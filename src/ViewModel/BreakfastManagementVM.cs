@@ -550,9 +550,7 @@ namespace CheckIn.ViewModel
         /// <returns></returns>
         private object DataTransformFunc(string name, object value)
         {
-            object retvale = null;
-            retvale = value;
-            return retvale;
+            return value;
         }
 
         private Dictionary<string, string> CreateDic()
@@ -576,10 +574,7 @@ namespace CheckIn.ViewModel
             // Only the rows of the current page are exported, not the full result set.
             for (int i = 0; i < Page.List.Count(); i++)
             {
-                TUBreakfastVoucher UpLoad = new TUBreakfastVoucher();
-
-                UpLoad = Page.List[i];
-                DateSoure.Add(UpLoad);
+                DateSoure.Add(Page.List[i]);
             }
             //获取源数据
             return DateSoure;
