@@ -62,11 +62,11 @@ namespace CheckIn.ViewModel
                     roomByType.IsHave = view.IsEmpty;
                 }
 
-                ICollectionView view1 = CollectionViewSource.GetDefaultView(RoomByTypeList);
+                ICollectionView typeListView = CollectionViewSource.GetDefaultView(RoomByTypeList);
                 // Groups whose filtered room list came out empty are hidden here. This needs to
                 // run after the loop above, because it reads the IsHave values that the loop has
                 // just refreshed.
-                view1.Filter = ContainsR;
+                typeListView.Filter = ContainsR;
 
             }
         }
@@ -83,9 +83,9 @@ namespace CheckIn.ViewModel
 
 
         //返回选中类型的房间
-        public bool Contains(object de)
+        public bool Contains(object obj)
         {
-            var item = de as RoomClient;
+            var item = obj as RoomClient;
             if (item == null)
                 return false;
             return item.Room._room_type_code == RoomType._room_type_code;
@@ -329,8 +329,8 @@ namespace CheckIn.ViewModel
                     else
                     {
                         var alls = UserConnect.SearchUOrderRela(new TUOrderRela() { _in_state = "3"});
-                        var operation = alls.Where(x => x._group_mark == "1" || x._group_mark == "2").ToList();
-                        foreach (var re in operation)
+                        var teamOrLfRelas = alls.Where(x => x._group_mark == "1" || x._group_mark == "2").ToList();
+                        foreach (var re in teamOrLfRelas)
                         {
                             accordingOrderRela.Add(re);
                         }
@@ -340,8 +340,8 @@ namespace CheckIn.ViewModel
                     foreach (Model.UserService.TUOrderRela rela in accordingOrderRela)
                     {
                         var itemRela = rela;
-                        IEnumerable<Model.UserService.TUOrder> testlist = allOrdersList.Where((x) =>  itemRela != null && x._order_no == itemRela._order_no);
-                        accordingOrder.AddRange(testlist);
+                        IEnumerable<Model.UserService.TUOrder> relaOrders = allOrdersList.Where((x) =>  itemRela != null && x._order_no == itemRela._order_no);
+                        accordingOrder.AddRange(relaOrders);
 
                     }
                     List<TRRoom> rooms = accordingRooms.ToList();//可选择房间初始化完毕
@@ -386,11 +386,11 @@ namespace CheckIn.ViewModel
                     // with Days 3 checks reservations for that day and the next two.
                     if (!_par.BookTime.HasValue) _par.BookTime = DateTime.Now;
                     int_Days = !_par.Days.HasValue ? 1 : _par.Days.Value;
-                    DateTime value = _par.BookTime.Value;
+                    DateTime bookTime = _par.BookTime.Value;
                     List<TRRoom> sList = accordingRooms.ToList();
                     for (int z = 0; z < int_Days; z++)
                     {
-                        ObservableCollection<Model.UserService.TUReserve> reserve = UserConnect.SearchUReserve(new TUReserve() { _in_time1 = value.AddDays(z) });
+                        ObservableCollection<Model.UserService.TUReserve> reserve = UserConnect.SearchUReserve(new TUReserve() { _in_time1 = bookTime.AddDays(z) });
                         if (reserve.Count > 0)
                         {
                             foreach (Model.UserService.TUReserve uRe in reserve)
