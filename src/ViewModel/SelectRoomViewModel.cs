@@ -339,8 +339,7 @@ namespace CheckIn.ViewModel
                     ObservableCollection<Model.UserService.TUOrder> allOrdersList = UserConnect.SearchUOrder(new TUOrder());
                     foreach (Model.UserService.TUOrderRela rela in accordingOrderRela)
                     {
-                        var itemRela = rela;
-                        IEnumerable<Model.UserService.TUOrder> relaOrders = allOrdersList.Where((x) =>  itemRela != null && x._order_no == itemRela._order_no);
+                        IEnumerable<Model.UserService.TUOrder> relaOrders = allOrdersList.Where((x) =>  rela != null && x._order_no == rela._order_no);
                         accordingOrder.AddRange(relaOrders);
 
                     }
@@ -367,8 +366,7 @@ namespace CheckIn.ViewModel
 
                     foreach (Model.UserService.TUOrder order in accordingOrder)//去除排房和team（包括临时）房间
                     {
-                        var order1 = order;
-                        List<TRRoom> tmpRoomList = accordingRooms.Where(x => x._room_code == order1._room_code).ToList();
+                        List<TRRoom> tmpRoomList = accordingRooms.Where(x => x._room_code == order._room_code).ToList();
                         if (tmpRoomList.Any())
                         {
                             rooms.Remove(tmpRoomList[0]);
@@ -395,8 +393,7 @@ namespace CheckIn.ViewModel
                         {
                             foreach (Model.UserService.TUReserve uRe in reserve)
                             {
-                                var reserve1 = uRe;
-                                ObservableCollection<Model.UserModels.ResserveRoomModel> rmList = UserConnect.SearchUReserveRoom(new TUReserveRoom() { _main_order_no = reserve1._order_no });
+                                ObservableCollection<Model.UserModels.ResserveRoomModel> rmList = UserConnect.SearchUReserveRoom(new TUReserveRoom() { _main_order_no = uRe._order_no });
                                 if (rmList.Count > 0)
                                 {
                                     foreach (Model.UserModels.ResserveRoomModel roomItem in rmList)
