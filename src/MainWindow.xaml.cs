@@ -31,7 +31,7 @@ namespace CheckIn
         public void RefreshCheckInChoices()
         {
             VacantRoomBox.Items.Clear();
-            foreach (TRRoom room in RoomConnect.SearchRRoom(new TRRoom()).Where(r => r._room_state_code == "VC" || r._room_state_code == "VD").OrderBy(r => r._room_no))
+            foreach (TRRoom room in RoomConnect.SearchRRoom(new TRRoom()).Where(r => r._room_state_code == Common.Constants.VC || r._room_state_code == Common.Constants.VD).OrderBy(r => r._room_no))
             {
                 VacantRoomBox.Items.Add(new ComboBoxItem { Content = room._room_no + " " + RoomTypeTitle(room._room_type_code) + " " + room._room_state_code, Tag = room });
             }
@@ -182,12 +182,12 @@ namespace CheckIn
 
         private void WalkInSingle_Click(object sender, RoutedEventArgs e)
         {
-            OpenCheckIn("", null, "1", 1);
+            OpenCheckIn("", null, "1", (int)Common.Constants.ChInType.checkIn);
         }
 
         private void WalkInTeam_Click(object sender, RoutedEventArgs e)
         {
-            OpenCheckIn("", null, "1", 2);
+            OpenCheckIn("", null, "1", (int)Common.Constants.ChInType.teamCheckIn);
         }
 
         private void VacantRoom_Click(object sender, RoutedEventArgs e)
