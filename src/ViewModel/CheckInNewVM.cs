@@ -193,11 +193,11 @@ namespace CheckIn.ViewModel
         public CheckInNewVM(int checkType)
         {
             // 1 opens the individual tab and 2 opens the team tab. Any other value keeps tab 0.
-            if (checkType == 1)
+            if (checkType == (int)Constants.ChInType.checkIn)
             {
                 this.SelectedCheckInIndex = 0; //left
             }
-            else if (checkType == 2)
+            else if (checkType == (int)Constants.ChInType.teamCheckIn)
             {
                 this.SelectedCheckInIndex = 1;  //right
             }
@@ -306,7 +306,7 @@ namespace CheckIn.ViewModel
             string housePlan = Constants.FJFASK;
             switch (this.GuestSource)
             {
-                case "散客":
+                case Constants.KYSK:
                     switch (this.CheckInType)
                     {
                         case 1: // 时租
@@ -324,7 +324,7 @@ namespace CheckIn.ViewModel
                     }
 
                     break;
-                case "单位":
+                case Constants.KYDW:
                     switch (this.CheckInType)
                     {
                         case 1: // 时租
@@ -342,7 +342,7 @@ namespace CheckIn.ViewModel
                     }
 
                     break;
-                case "中介":
+                case Constants.KYZJ:
                     switch (this.CheckInType)
                     {
                         case 1: // 时租
@@ -360,7 +360,7 @@ namespace CheckIn.ViewModel
                     }
 
                     break;
-                case "会员":
+                case Constants.KYHY:
                     switch (this.CheckInType)
                     {
                         case 1: // 时租
@@ -419,7 +419,7 @@ namespace CheckIn.ViewModel
 
             switch (this.GuestSource)
             {
-                case "散客":
+                case Constants.KYSK:
                     switch (this.CheckInType)
                     {
                         case 1: // 时租
@@ -441,7 +441,7 @@ namespace CheckIn.ViewModel
                     }
 
                     break;
-                case "单位":
+                case Constants.KYDW:
 
                     switch (this.CheckInType)
                     {
@@ -468,7 +468,7 @@ namespace CheckIn.ViewModel
                     }
 
                     break;
-                case "中介":
+                case Constants.KYZJ:
                     
                     switch (this.CheckInType)
                     {
@@ -493,7 +493,7 @@ namespace CheckIn.ViewModel
                     }
 
                     break;
-                case "会员":
+                case Constants.KYHY:
 
                     switch (this.CheckInType)
                     {
@@ -2506,7 +2506,7 @@ namespace CheckIn.ViewModel
                         // text is an error message, shown only when a credit stay was requested.
                         switch (mes)
                         {
-                            case "成功":
+                            case Constants.SUCCESS:
                                 // When a credit stay was requested up front, no confirmation is
                                 // asked.
                                 if (this.IsUseAliCreditIn)
@@ -2616,7 +2616,7 @@ namespace CheckIn.ViewModel
                             case 1:
                                 switch (GuestSource)
                                 {
-                                    case "散客":
+                                    case Constants.KYSK:
                                         var vipType = Model.ServiceConnect.UserConnect.SearchUMemberType(new TUMemberType { _system_default = "0" });
                                         if (vipType.Count > 0)
                                         {
@@ -2637,7 +2637,7 @@ namespace CheckIn.ViewModel
                                             }
                                         }
                                         break;
-                                    case "会员":
+                                    case Constants.KYHY:
                                         var member = Model.ServiceConnect.UserConnect.SearchUMember(new TUMember { _acc_no = SelectedCustomer.CustomerCode });
                                         if (member.Count > 0)
                                         {
@@ -2657,7 +2657,7 @@ namespace CheckIn.ViewModel
                                             }
                                         }
                                         break;
-                                    case "单位":
+                                    case Constants.KYDW:
                                         var unitProtPrice = Model.ServiceConnect.UserConnect.SearchUProtocolPrice(new TUProtocolPrice { _archives_no = SelectedCustomer.CustomerCode, _room_type_code = association._trRoomField._room_type_code });
                                         if (unitProtPrice.Count() > 0)
                                         {
@@ -2673,7 +2673,7 @@ namespace CheckIn.ViewModel
                                         }
 
                                         break;
-                                    case "中介":
+                                    case Constants.KYZJ:
                                         var medRak = Model.ServiceConnect.UserConnect.SearchUMedRakeBack(new TUMedRakeBack { _medi_code = SelectedCustomer.CustomerCode, _room_type_code = association._trRoomField._room_type_code });
                                         if (medRak.Count() > 0)
                                         {
