@@ -1388,7 +1388,7 @@ namespace CheckIn.ViewModel
         /// </summary>
         private void GetMemberAndSkStandard(string customType)
         {
-            double dayNum = Convert.ToDouble(this.DayNum);
+            double dayNum = this.DayNum;
             // A stay of 0 days is treated as 1, so the default departure is never today.
             if (Convert.ToInt16(dayNum) == 0)
             {
@@ -1477,7 +1477,7 @@ namespace CheckIn.ViewModel
         private void GetUnitAndMediStandard()
         {
             this.CheckInStandardList.Clear();
-            var daynext = Model.ServiceConnect.HotelConnect.GetDateTime().AddDays(Convert.ToDouble(this.DayNum));
+            var daynext = Model.ServiceConnect.HotelConnect.GetDateTime().AddDays(this.DayNum);
             var donedaynext = daynext.ToShortDateString();
             var standardCollection = new ObservableCollection<THStandard>();
             if (!string.IsNullOrEmpty(SelectedCustomer.StandardCode))
@@ -1627,7 +1627,7 @@ namespace CheckIn.ViewModel
                 // or three hours after server time when the standard has no positive length.
                 if (this.SelectedCheckInStandard.TimeLength > 0 && this.SelectedCheckInStandard.TimeLength != null)
                 {
-                    this.OutTime = Model.ServiceConnect.HotelConnect.GetDateTime().AddHours(Convert.ToDouble((object)this.SelectedCheckInStandard.TimeLength));
+                    this.OutTime = Model.ServiceConnect.HotelConnect.GetDateTime().AddHours(Convert.ToDouble(this.SelectedCheckInStandard.TimeLength));
                 }
                 else
                 {
@@ -1999,7 +1999,7 @@ namespace CheckIn.ViewModel
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "请选择房间" });
                 return;
             }
-            var roomTypeCode = (SelectCheckInLists[0]._trRoomField)._room_type_code;
+            var roomTypeCode = SelectCheckInLists[0]._trRoomField._room_type_code;
 
             foreach (var checkInItems in SelectCheckInLists)
             {
@@ -3045,8 +3045,8 @@ namespace CheckIn.ViewModel
                 // A stay of 0 days is sent as 1.
                 cTUCheckIn._tuOrderField._days = this.DayNum == 0 ? 1 : this.DayNum;
                 cTUCheckIn._tuOrderField._call_level = ( short )this.SelectedCallLevel.CellCode;
-                cTUCheckIn._tuOrderField._account_to = ( short )( this.IsPaytoOther ? 1 : 0 );
-                cTUCheckIn._tuOrderField._free_talk = ( short )( this.IsLocalCallFree ? 1 : 0 );
+                cTUCheckIn._tuOrderField._account_to = this.IsPaytoOther ? 1 : 0;
+                cTUCheckIn._tuOrderField._free_talk = this.IsLocalCallFree ? 1 : 0;
                 if (Constants.KYHY.Equals(this.GuestSource))
                 {
                     cTUCheckIn._tuOrderField._member_acc_no = this.SelectedCustomer.CustomerCode;
