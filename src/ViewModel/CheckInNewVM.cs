@@ -1462,13 +1462,10 @@ namespace CheckIn.ViewModel
         /// <returns></returns>
         private int GetDayNum(DateTime? outT)
         {
-            int n = 0;
             // Counts whole calendar days between today and the departure date and ignores the
             // clock time. Departure two days ahead at 12:00 gives 2 even when it is 23:00 now. A
             // departure today gives 0. Passing a null departure throws on the cast.
-            n = ( ( DateTime )outT ).Date.Subtract( DateTime.Now.Date ).Days;
-
-            return n;
+            return ( ( DateTime )outT ).Date.Subtract( DateTime.Now.Date ).Days;
         }
 
         /// <summary>
@@ -1895,8 +1892,7 @@ namespace CheckIn.ViewModel
                 var room = Model.ServiceConnect.RoomConnect.SearchRRoomType(new TRRoomType()).FirstOrDefault(x => x._room_type_code == hisorder._roomtypecode);
 
                 var acc = Model.ServiceConnect.HotelConnect.SelectHAccountsYuee(new THAccounts {_no = hisorder._checkinno}).FirstOrDefault();
-                string stri = string.Format("{0} {1} ￥{2} 总消费：￥{3} 时间：{4}-{5}", hisorder._roomno, room._room_type_title, hisorder._price, acc.Zxf, hisorder._checkintime, hisorder._out_time);
-                this.ConsumptionRecordStr = stri;
+                this.ConsumptionRecordStr = string.Format("{0} {1} ￥{2} 总消费：￥{3} 时间：{4}-{5}", hisorder._roomno, room._room_type_title, hisorder._price, acc.Zxf, hisorder._checkintime, hisorder._out_time);
             }
             else
             {
@@ -2479,8 +2475,7 @@ namespace CheckIn.ViewModel
             if (CreditInNetSignFlag == -1)
             {
                 var hotelId = Common.User.GetHotel()._qlyhotelcode;
-                string flag = Model.ServiceConnect.UserConnect.CheckAliOfflineRegistration(hotelId);
-                CreditInNetSignFlag = Convert.ToInt32(flag);
+                CreditInNetSignFlag = Convert.ToInt32(Model.ServiceConnect.UserConnect.CheckAliOfflineRegistration(hotelId));
             }
 
             // Only 0 (not signed) and 1 (signed) are handled. Any other value leaves the result
