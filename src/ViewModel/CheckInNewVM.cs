@@ -607,14 +607,14 @@ namespace CheckIn.ViewModel
         {
             float? result = 0;
             // Breakfast is 0 unless a member price row sets it.
-            int nothing = 0;
+            int priceBreakfastNum = 0;
 
             var memberRoomPrice = Model.ServiceConnect.UserConnect.QueryURoomPrice(new TURoomPrice { _type_code = memberTypeCode, _roomtype_code = roomTypeCode}).FirstOrDefault(); 
 
             if (memberRoomPrice != null)
             {
                 result = memberRoomPrice._discount_price;
-                nothing = memberRoomPrice._breakfast_num ?? 0;
+                priceBreakfastNum = memberRoomPrice._breakfast_num ?? 0;
             }
             else
             {
@@ -625,7 +625,7 @@ namespace CheckIn.ViewModel
                 }
             }
 
-            breakfastNum = nothing;
+            breakfastNum = priceBreakfastNum;
             return result;
         }
 
@@ -693,7 +693,7 @@ namespace CheckIn.ViewModel
         private float? GetSkRoomPrice(string roomTypeCode, ref int breakfastNum)
         {
             float? result = 0;
-            int nothing = 0;
+            int priceBreakfastNum = 0;
             // The walk-in price list is that of the member type whose _system_default is "0". If
             // no such type exists, the price is 0.
             var memberType = Model.ServiceConnect.UserConnect.SearchUMemberType(new TUMemberType { _system_default = "0" }).FirstOrDefault();
@@ -703,7 +703,7 @@ namespace CheckIn.ViewModel
                 if (roomprice != null)
                 {
                     result = roomprice._discount_price;
-                    nothing = roomprice._breakfast_num ?? 0;
+                    priceBreakfastNum = roomprice._breakfast_num ?? 0;
                 }
                 else
                 {
@@ -715,7 +715,7 @@ namespace CheckIn.ViewModel
                 }
             }
 
-            breakfastNum = nothing;
+            breakfastNum = priceBreakfastNum;
             return result;
         }
         #endregion
@@ -885,16 +885,16 @@ namespace CheckIn.ViewModel
 
                 foreach (var checkIn in this.CheckInList)
                 {
-                    int openBreakfastNum1 = 0;
+                    int breakfastNum = 0;
                     // Rows priced by hand keep their price and breakfast when the guest source or
                     // type changes. The others take both from the pricing call.
                     if (checkIn.RoomPricePlan != Constants.FJFASGFJ)
                     {
                         checkIn.RoomPricePlan = this.GetRoomPricePlan();
 
-                        checkIn._tuOrderField._price = this.GetRoomPriceByCurCustomerAndStandard(checkIn._trRoomField._room_type_code, ref openBreakfastNum1);
+                        checkIn._tuOrderField._price = this.GetRoomPriceByCurCustomerAndStandard(checkIn._trRoomField._room_type_code, ref breakfastNum);
 
-                        checkIn._tuOrderField._breakfast = openBreakfastNum1.ToString();
+                        checkIn._tuOrderField._breakfast = breakfastNum.ToString();
                     }
                 }
             }
@@ -1651,9 +1651,9 @@ namespace CheckIn.ViewModel
                 this.CheckInList[0].RoomPricePlan = Constants.FJFASK;
 
                 //选择时租方式时候获取时租方式
-                int nothing = 0;
-                this.CheckInList[0]._tuOrderField._price = GetRoomPriceByCurCustomerAndStandard(chenkInRoom.RoomTypeCode, ref nothing);
-               this.CheckInList[0]._tuOrderField._breakfast = nothing.ToString();
+                int breakfastNum = 0;
+                this.CheckInList[0]._tuOrderField._price = GetRoomPriceByCurCustomerAndStandard(chenkInRoom.RoomTypeCode, ref breakfastNum);
+               this.CheckInList[0]._tuOrderField._breakfast = breakfastNum.ToString();
                 this.CheckInList[0].RoomTypeName = chenkInRoom.RoomType;
             }
 
@@ -2229,10 +2229,10 @@ namespace CheckIn.ViewModel
                         CTUCheckIn checkin = new CTUCheckIn();
                         checkin._trRoomField = EquivelantStructureConversion<Model.RoomService.TRRoom, Model.UserService.TRRoom>.Convert(roomtype.Room);
                         checkin.RoomTypeName = roomtype.RoomType;
-                        int openBreakfastNum1 = 0;
-                        checkin._tuOrderField._price = GetRoomPriceByCurCustomerAndStandard(checkin._trRoomField._room_type_code, ref openBreakfastNum1);
+                        int breakfastNum = 0;
+                        checkin._tuOrderField._price = GetRoomPriceByCurCustomerAndStandard(checkin._trRoomField._room_type_code, ref breakfastNum);
                         checkin.RoomPricePlan = GetRoomPricePlan();
-                        checkin._tuOrderField._breakfast = openBreakfastNum1.ToString();
+                        checkin._tuOrderField._breakfast = breakfastNum.ToString();
 
                         // The first room added to an empty list gets the main guest.
                         if (this.CheckInList.Count == 0)
