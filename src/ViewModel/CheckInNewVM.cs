@@ -1273,17 +1273,17 @@ namespace CheckIn.ViewModel
                 if (memberlist.Count() > 0)
                 {
                     this.GuestSource = Constants.KYHY;
-                    CheckInCustomer custtype = new CheckInCustomer();
+                    CheckInCustomer customer = new CheckInCustomer();
                     // Members in state 2 or 3 do not become the selected customer, although the
                     // source still switches to member.
                     if (memberlist.First()._member_state != 2 && memberlist.First()._member_state != 3)
                     {
-                        custtype.CustormerName = memberlist.First()._name;
-                        custtype.CustomerType = "1";
-                        custtype.MemberType = memberlist.First()._member_type;
-                        custtype.CustomerCode = memberlist.First()._acc_no;
-                        custtype.CustormerOther = memberlist.First()._card_no;
-                        this.SelectedCustomer = custtype;                        
+                        customer.CustormerName = memberlist.First()._name;
+                        customer.CustomerType = "1";
+                        customer.MemberType = memberlist.First()._member_type;
+                        customer.CustomerCode = memberlist.First()._acc_no;
+                        customer.CustormerOther = memberlist.First()._card_no;
+                        this.SelectedCustomer = customer;                        
                     }
                 }                
             }
@@ -1765,14 +1765,14 @@ namespace CheckIn.ViewModel
                 var unitRequest = Model.ServiceConnect.UserConnect.SearchUProtocolUnit(new TUProtocolUnit { _archives_no = model._Reserve._unit_acc_no }).First();
                 if (unitRequest != null)
                 {
-                    var cutType = new CheckInCustomer
+                    var unitCustomer = new CheckInCustomer
                     {
                         CustomerType = "2",
                         CustomerCode = unitRequest._archives_no,
                         CustormerName = unitRequest._name,
                         StandardCode = unitRequest._standard
                     };
-                    this.SelectedCustomer = cutType;
+                    this.SelectedCustomer = unitCustomer;
                     this.GuestSource = Constants.KYDW;
                     checkInTemlate.RoomPricePlan = Constants.FJFADW;
                 }
@@ -1782,14 +1782,14 @@ namespace CheckIn.ViewModel
                 var mediRequest = Model.ServiceConnect.UserConnect.SearchUMedi(new TUMedi { _medi_code = model._Reserve._medi_code }).First();
                 if (mediRequest != null)
                 {
-                    CheckInCustomer ctcType = new CheckInCustomer
+                    CheckInCustomer mediCustomer = new CheckInCustomer
                     {
                         CustomerType = "3",
                         CustomerCode = mediRequest._medi_code,
                         CustormerName = mediRequest._medi_name,
                         StandardCode = mediRequest._standard
                     };
-                    this.SelectedCustomer = ctcType;
+                    this.SelectedCustomer = mediCustomer;
                     this.GuestSource = Constants.KYZJ;
                     checkInTemlate.RoomPricePlan = Constants.FJFAZJ;
                 }
@@ -2010,9 +2010,9 @@ namespace CheckIn.ViewModel
 
             var changeWindow = new ChangeRoomPrice(0) { Owner = Application.Current.MainWindow };
             changeWindow.ShowDialog();
-            var result = changeWindow.DataContext as PriceVM;
-            var alterPrice = result.Price;
-            var roomPrice = result.RoomPricePlan;
+            var priceViewModel = changeWindow.DataContext as PriceVM;
+            var alterPrice = priceViewModel.Price;
+            var roomPrice = priceViewModel.RoomPricePlan;
             int nothing = 0;
 
             var priceStandard = GetRoomPriceByCurCustomerAndStandard(SelectCheckInLists[0]._trRoomField._room_type_code, ref nothing);
@@ -2023,7 +2023,7 @@ namespace CheckIn.ViewModel
             float? discountpriceIn = priceStandard * (user._discount_lower_limit / 10f);
 
             decimal discountprice = Convert.ToDecimal(discountpriceIn ?? 0);
-            if (result.Issave == true)
+            if (priceViewModel.Issave == true)
             {
                 if (roomPrice == 1)
                 {
@@ -2224,11 +2224,11 @@ namespace CheckIn.ViewModel
                 if (viewmodel != null)
                 {
                     var rooms = viewmodel.SelectRoomClientObc;
-                    foreach (var roomtype in rooms)
+                    foreach (var selectedRoom in rooms)
                     {
                         CTUCheckIn checkin = new CTUCheckIn();
-                        checkin._trRoomField = EquivelantStructureConversion<Model.RoomService.TRRoom, Model.UserService.TRRoom>.Convert(roomtype.Room);
-                        checkin.RoomTypeName = roomtype.RoomType;
+                        checkin._trRoomField = EquivelantStructureConversion<Model.RoomService.TRRoom, Model.UserService.TRRoom>.Convert(selectedRoom.Room);
+                        checkin.RoomTypeName = selectedRoom.RoomType;
                         int breakfastNum = 0;
                         checkin._tuOrderField._price = GetRoomPriceByCurCustomerAndStandard(checkin._trRoomField._room_type_code, ref breakfastNum);
                         checkin.RoomPricePlan = GetRoomPricePlan();
