@@ -2586,15 +2586,15 @@ namespace CheckIn.ViewModel
         /// <param name="useCreditIn">是否使用信用住</param>
         private void PayDeposit(List<CTUCheckIn> cTUCheckInList, CheckInResponse response, bool useCreditIn)
         {
-            bool flag = false;
+            bool takeDeposit = false;
             // A deposit is taken unless a credit stay was chosen and the third-party side
             // confirmed it.
             if (!useCreditIn || (useCreditIn && !response.ThirdIsSuceess))
             {
-                flag = true;
+                takeDeposit = true;
             }
 
-            if (flag)
+            if (takeDeposit)
             {
                     AccountsOrder payDepositAccountModel ;
                     float? solaDeposit = 0;
@@ -2688,11 +2688,11 @@ namespace CheckIn.ViewModel
 
                                 break;
                             case 2:
-                                var room = Model.ServiceConnect.RoomConnect.SearchRHourRoomPrice(new TRHourRoomPrice { _z_code = SelectedCheckInStandard.StandardCode, _room_code = association._trRoomField._room_type_code });
+                                var hourRoomPrice = Model.ServiceConnect.RoomConnect.SearchRHourRoomPrice(new TRHourRoomPrice { _z_code = SelectedCheckInStandard.StandardCode, _room_code = association._trRoomField._room_type_code });
 
-                                if (room.Count() > 0)
+                                if (hourRoomPrice.Count() > 0)
                                 {
-                                    tRSpecialRoomPriceDeposit = room.First()._deposit;
+                                    tRSpecialRoomPriceDeposit = hourRoomPrice.First()._deposit;
                                 }
                                 else
                                 {
@@ -2706,11 +2706,11 @@ namespace CheckIn.ViewModel
 
                                 break;
                             case 3:
-                                var tran = Model.ServiceConnect.RoomConnect.SearchRSpecialRoomPrice(new TRSpecialRoomPrice { _plan_code = SelectedCheckInStandard.StandardCode, _room_code = association._trRoomField._room_type_code });
+                                var specialRoomPrice = Model.ServiceConnect.RoomConnect.SearchRSpecialRoomPrice(new TRSpecialRoomPrice { _plan_code = SelectedCheckInStandard.StandardCode, _room_code = association._trRoomField._room_type_code });
 
-                                if (tran.Count() > 0)
+                                if (specialRoomPrice.Count() > 0)
                                 {
-                                    tRSpecialRoomPriceDeposit = tran.First()._deposit;
+                                    tRSpecialRoomPriceDeposit = specialRoomPrice.First()._deposit;
                                 }
                                 else
                                 {
@@ -2789,18 +2789,18 @@ namespace CheckIn.ViewModel
         /// <summary>
         /// Gets the advance room fee.
         /// </summary>
-        /// <param name="p">房价.</param>
-        public static float GetAdvanceRoomFee(float p)
+        /// <param name="roomPrice">房价.</param>
+        public static float GetAdvanceRoomFee(float roomPrice)
         {
             // Rounds a room price up to a deposit: keep the leading digit, add one to it, then
             // zero-fill to the same number of digits. For 268 the first digit is 2 and there are 3
             // digits, giving 3 × 10² = 300. 99 gives 100, and 1000 gives 2000. The fraction is cut
             // off first, so 268.9 is also treated as 268.
-            int a = (int)p;   //房间单价
+            int wholePrice = (int)roomPrice;   //房间单价
             // The leading digit comes from the decimal text of the whole-number price. A price
             // below 1 turns into "0" and yields 1 × 10⁰ = 1.
-            int firstNum = Convert.ToInt32(a.ToString().Substring(0, 1));
-            int leng = a.ToString().Length;
+            int firstNum = Convert.ToInt32(wholePrice.ToString().Substring(0, 1));
+            int leng = wholePrice.ToString().Length;
             // Math.Pow returns a double, and the result is narrowed back to float for the callers.
             return (float)((firstNum + 1) * Math.Pow(10, leng - 1));
         }
