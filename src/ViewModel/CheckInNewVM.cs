@@ -75,7 +75,7 @@ namespace CheckIn.ViewModel
         /// <summary>
         /// 入住日期
         /// </summary>
-        private DateTime? tempdate = DateTime.Now;
+        private DateTime? checkInDate = DateTime.Now;
 
         /// <summary>
         /// 更多宾客信息联动
@@ -2840,10 +2840,10 @@ namespace CheckIn.ViewModel
                 var valueList = Model.ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant {_code = Constants.PRINTKNOW}).FirstOrDefault()._first_value;
                 // The guide text is split on both CR and LF, with empty pieces dropped. With three
                 // guide lines the third-party remark is added as "4.".
-                List<string> valuelist = valueList.Split("\r\n".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries).ToList();
+                List<string> guides = valueList.Split("\r\n".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries).ToList();
                 if (response.ThirdIsSuceess)
                 {
-                    valuelist.Add((valuelist.Count + 1).ToString() + "." + response.ThirdRemark);
+                    guides.Add((guides.Count + 1).ToString() + "." + response.ThirdRemark);
                 }
 
                 CheckInPrintModel singleRoomPrintModel = new CheckInPrintModel();
@@ -2883,7 +2883,7 @@ namespace CheckIn.ViewModel
                 singleRoomPrintModel.Arrival = response.CheckinTime.Value.ToString("yyyy-MM-d HH:mm");
                 singleRoomPrintModel.Departure = this.OutTime.Value.ToString("yyyy-MM-d HH:mm");
                 singleRoomPrintModel.Remark = cTUCheckInList[i]._tuOrderField._remark;
-                singleRoomPrintModel.ServiceGuides = valuelist;
+                singleRoomPrintModel.ServiceGuides = guides;
                 // Print mode "1" is used when the row carries a third-party order number that
                 // differs from the issued one.
                 if (response.OrderNoList[i] != cTUCheckInList[i]._tuOrderField._third_order_no && !string.IsNullOrWhiteSpace(cTUCheckInList[i]._tuOrderField._third_order_no))
@@ -3004,21 +3004,21 @@ namespace CheckIn.ViewModel
 
                 //信息汇总 姓名 证件号拼音数字化处理 开房 抵离时间 男女
                 cTUCheckIn._tuGestField._spell = getpinyin.Convert(cTUCheckIn._tuGestField._name, false);
-                foreach (var s in cTUCheckIn._Tutogethers)
+                foreach (var together in cTUCheckIn._Tutogethers)
                 {
-                    if (s != null)
+                    if (together != null)
                     {
-                        if (s._sex == null)
+                        if (together._sex == null)
                         {
-                            s._sex = 1;
+                            together._sex = 1;
                         }
 
-                        if (s._cert_type == null)
+                        if (together._cert_type == null)
                         {
-                            s._cert_type = this.SelectedCertType.CertType;
+                            together._cert_type = this.SelectedCertType.CertType;
                         }
 
-                        s._spell = getpinyin.Convert(s._name, false);
+                        together._spell = getpinyin.Convert(together._name, false);
                     }
                 }
 
