@@ -39,7 +39,7 @@ namespace HotelServer
                 row._create_time = DateTime.Now;
                 _data.Deposits.Add(row);
             }
-            return "成功";
+            return Success;
         }
 
         public ObservableCollection<TUDeposit> SearchUDeposit(TUDeposit filter)
