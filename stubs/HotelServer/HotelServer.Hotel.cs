@@ -106,11 +106,11 @@ namespace HotelServer
         /// </summary>
         public ObservableCollection<AccountsYuee> SelectHAccountsYuee(THAccounts filter)
         {
-            string no = filter == null ? null : filter._no;
+            string accountNo = filter == null ? null : filter._no;
             lock (_data)
             {
                 return new ObservableCollection<AccountsYuee>(_data.AccountBalances
-                    .Where(b => string.IsNullOrEmpty(no) || b._no == no)
+                    .Where(b => string.IsNullOrEmpty(accountNo) || b._no == accountNo)
                     .Select(b => new AccountsYuee { Zxf = b.Zxf }));
             }
         }

@@ -103,12 +103,12 @@ namespace HotelServer
             List<string> held = _data.RepairPlans
                 .Where(p => p._state == 2 && (p._begin_time == null || p._begin_time <= end) && (p._end_time == null || p._end_time >= start))
                 .Select(p => p._room_code).ToList();
-            HashSet<string> reserves = new HashSet<string>();
+            HashSet<string> reserveNos = new HashSet<string>();
             for (DateTime day = start.Date; day < end.Date; day = day.AddDays(1))
             {
-                reserves.UnionWith(SearchUReserve(new TUReserve { _in_time1 = day, _state = "0" }).Select(r => r._order_no));
+                reserveNos.UnionWith(SearchUReserve(new TUReserve { _in_time1 = day, _state = "0" }).Select(r => r._order_no));
             }
-            foreach (string orderNo in reserves)
+            foreach (string orderNo in reserveNos)
             {
                 held.AddRange(SearchUReserveRoom(new TUReserveRoom { _main_order_no = orderNo, _state = "0", _roomtype_code = typeCode })
                     .Where(m => !string.IsNullOrWhiteSpace(m._ReserveRoom._room_code))
