@@ -45,7 +45,7 @@ namespace Common.InterfaceFile.ID
             guest._name = card.Name;
             guest._cert_no = card.IdNo;
             guest._cert_type = "0";
-            guest._sex = (short)(card.Sex == Constants.XBV ? 0 : 1);
+            guest._sex = card.Sex == Constants.XBV ? 0 : 1;
             guest._birthday = card.Birthday;
             guest._nationality = card.Nation;
             guest._address = card.Address;
