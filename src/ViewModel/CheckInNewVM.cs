@@ -2727,10 +2727,10 @@ namespace CheckIn.ViewModel
                                 break;
                         }
 
-                        var droom = Model.ServiceConnect.RoomConnect.SearchRRoomType(new TRRoomType { _room_type_code = association._trRoomField._room_type_code });
-                        if (droom.Length > 0)
+                        var roomType = Model.ServiceConnect.RoomConnect.SearchRRoomType(new TRRoomType { _room_type_code = association._trRoomField._room_type_code });
+                        if (roomType.Length > 0)
                         {
-                            roomTypeDeposit = droom[0]._first_deposit;
+                            roomTypeDeposit = roomType[0]._first_deposit;
                         }
                         // Each room's deposit is the room type's first deposit plus the deposit of
                         // its price plan. A null on either side makes the sum null, and the
