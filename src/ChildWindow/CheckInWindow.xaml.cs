@@ -305,21 +305,21 @@ namespace CheckIn.ChildWindow
 
         private void SelectModel_OnClick(object sender, RoutedEventArgs e)
         {
-            SelectMale selectRoom = new SelectMale(checkInViewModel.SelectSysTypeObc);
-            selectRoom.ReturnSelect += selectRoom_ReturnSelectModel;
-            selectRoom.Owner = this;
-            selectRoom.ShowDialog();
+            SelectMale selectMale = new SelectMale(checkInViewModel.SelectSysTypeObc);
+            selectMale.ReturnSelect += selectMale_ReturnSelectModel;
+            selectMale.Owner = this;
+            selectMale.ShowDialog();
         }
 
-        void selectRoom_ReturnSelectModel(object sender, EventArgs e)
+        void selectMale_ReturnSelectModel(object sender, EventArgs e)
         {
-            SelectMale selectRoom = sender as SelectMale;
-            if (selectRoom != null)
+            SelectMale selectMale = sender as SelectMale;
+            if (selectMale != null)
             {
-                SelectMaleViewModel selectRoomViewModel = selectRoom.DataContext as SelectMaleViewModel;
-                if (selectRoomViewModel != null)
+                SelectMaleViewModel selectMaleViewModel = selectMale.DataContext as SelectMaleViewModel;
+                if (selectMaleViewModel != null)
                 {
-                    checkInViewModel.SelectSysTypeObc = selectRoomViewModel.SelectSysTypeObc;
+                    checkInViewModel.SelectSysTypeObc = selectMaleViewModel.SelectSysTypeObc;
                 }
 
             }
