@@ -28,12 +28,12 @@ namespace CheckIn.ViewModel
         /// </summary>
         public event EventHandler CloseWindow
         {
-            add { ct += value; }
-            remove { ct -= value; }
+            add { closeWindowHandler += value; }
+            remove { closeWindowHandler -= value; }
         }
         protected virtual void OnCloseWindow()
         {
-            EventHandler handler = ct;
+            EventHandler handler = closeWindowHandler;
             if (handler != null) handler(this, EventArgs.Empty);
         }
         #endregion

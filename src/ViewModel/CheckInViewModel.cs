@@ -136,7 +136,7 @@ namespace CheckIn.ViewModel
         #endregion
 
         #region 构造函数
-        EventHandler ct;
+        EventHandler closeWindowHandler;
 
         /// <summary>
         /// 构造
@@ -297,10 +297,10 @@ namespace CheckIn.ViewModel
             }
             else
             {
-                int count = 0;
-                if (int.TryParse(MainGuest._cert_type, out count))
+                int certTypeIndex = 0;
+                if (int.TryParse(MainGuest._cert_type, out certTypeIndex))
                 {
-                    if (count >= CertModelList.Count)
+                    if (certTypeIndex >= CertModelList.Count)
                     {
                         CertModel = CertModelList[0];
                     }
