@@ -665,23 +665,23 @@ namespace CheckIn.ViewModel
                     }
 
                     //判断当前的焦点控件是否为入住单的GridView，需要绑定到GridView的数据上；否则绑定到预登记生成的MainGuest上
-                    bool matchIndex = false;
+                    bool gridFocused = false;
                     // Focus has to be read on the UI thread. If a grid has focus, the card fills
                     // the selected room row; otherwise it fills MainGuest.
                     Application.Current.Dispatcher.Invoke(new Action(() =>
                     {
                         //获取当前焦点控件
-                        var ctr = Keyboard.FocusedElement as UIElement;
+                        var focusedElement = Keyboard.FocusedElement as UIElement;
 
-                        if (ctr != null)
+                        if (focusedElement != null)
                         {
                             //获取当前控件的类型是否与 GridView控件类型匹配
-                            var type = ctr.GetType();
-                            matchIndex = type.Name.Contains("GridView");
+                            var type = focusedElement.GetType();
+                            gridFocused = type.Name.Contains("GridView");
                         }
                     }));
                     //入住单操作
-                    if (SelectCheckInRoomModel != null && matchIndex == true)
+                    if (SelectCheckInRoomModel != null && gridFocused == true)
                     {
                         int index = CheckInRoomModelObc.IndexOf(SelectCheckInRoomModel);
                         if (tempGuest._cert_no != null)
@@ -708,12 +708,12 @@ namespace CheckIn.ViewModel
                                     memStream.Seek(0, SeekOrigin.Begin);
                                     Application.Current.Dispatcher.Invoke(new Action(() =>
                                     {
-                                        var UP = new BitmapImage();
+                                        var image = new BitmapImage();
 
-                                        UP.BeginInit();
-                                        UP.StreamSource = memStream;
-                                        UP.EndInit();
-                                        IdImage = UP;
+                                        image.BeginInit();
+                                        image.StreamSource = memStream;
+                                        image.EndInit();
+                                        IdImage = image;
                                     }));
                                 }
                             }
@@ -730,12 +730,12 @@ namespace CheckIn.ViewModel
                             memStream.Seek(0, SeekOrigin.Begin);
                             Application.Current.Dispatcher.Invoke(new Action(() =>
                             {
-                                var UP = new BitmapImage();
+                                var image = new BitmapImage();
 
-                                UP.BeginInit();
-                                UP.StreamSource = memStream;
-                                UP.EndInit();
-                                IdImage = UP;
+                                image.BeginInit();
+                                image.StreamSource = memStream;
+                                image.EndInit();
+                                IdImage = image;
                             }));
                         }
 
