@@ -197,7 +197,7 @@ namespace CheckIn.ViewModel
         /// 通过公安系统获取用户信息
         /// </summary>
         /// <param name="roomno"></param>
-        private void GetGuestInofobyPolice(string roomno, int i)
+        private void GetGuestInofobyPolice(string roomno, int rowIndex)
         {
             try
             {
@@ -223,17 +223,17 @@ namespace CheckIn.ViewModel
                         SexModel = MainGuest._sex == 2 ? SexList[1] : SexList[0];
                     }
                     //可连住处理
-                    // A reservation's rows are made later (BookingInit), so without row i only
+                    // A reservation's rows are made later (BookingInit), so without the given row only
                     // MainGuest is filled.
-                    if (i < CheckInRoomModelObc.Count)
+                    if (rowIndex < CheckInRoomModelObc.Count)
                     {
-                        CheckInRoomModelObc[i].BottomTuGuest._name = guestInfoAarry[0].ToString();
-                        CheckInRoomModelObc[i].BottomTuGuest._sex = Convert.ToInt16(guestInfoAarry[1].ToString());
-                        CheckInRoomModelObc[i].BottomTuGuest._cert_type = "0";
-                        CheckInRoomModelObc[i].BottomTuGuest._cert_no = guestInfoAarry[3].ToString();
-                        CheckInRoomModelObc[i].BottomTuGuest._birthday = Convert.ToDateTime(guestInfoAarry[4].ToString());
-                        CheckInRoomModelObc[i].BottomTuGuest._address = guestInfoAarry[5].ToString();
-                        CheckInRoomModelObc[i].BottomTuGuest._regions = guestInfoAarry[6].ToString();
+                        CheckInRoomModelObc[rowIndex].BottomTuGuest._name = guestInfoAarry[0].ToString();
+                        CheckInRoomModelObc[rowIndex].BottomTuGuest._sex = Convert.ToInt16(guestInfoAarry[1].ToString());
+                        CheckInRoomModelObc[rowIndex].BottomTuGuest._cert_type = "0";
+                        CheckInRoomModelObc[rowIndex].BottomTuGuest._cert_no = guestInfoAarry[3].ToString();
+                        CheckInRoomModelObc[rowIndex].BottomTuGuest._birthday = Convert.ToDateTime(guestInfoAarry[4].ToString());
+                        CheckInRoomModelObc[rowIndex].BottomTuGuest._address = guestInfoAarry[5].ToString();
+                        CheckInRoomModelObc[rowIndex].BottomTuGuest._regions = guestInfoAarry[6].ToString();
                     }
                 }
             }
