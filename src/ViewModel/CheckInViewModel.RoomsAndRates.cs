@@ -83,7 +83,7 @@ namespace CheckIn.ViewModel
                     _isEditDay = true;
                     // Whole calendar days between the hotel's current date and the departure date.
                     // The time of day is ignored, so leaving at 23:00 tomorrow counts as 1.
-                    var compareday = (int)(Convert.ToDateTime(TuOrder._due_check_out_time.Value.Date) - HotelConnect.GetDateTime().Date).TotalDays;
+                    var compareday = (int)(TuOrder._due_check_out_time.Value.Date - HotelConnect.GetDateTime().Date).TotalDays;
                     // Leaving on the same day still counts as a one-day stay.
                     if (compareday == 0)
                     {
@@ -310,7 +310,7 @@ namespace CheckIn.ViewModel
                     }
                     else
                     {
-                        roomModel.BottomTuOrder._due_check_out_time = System.DateTime.Now.AddHours(Convert.ToDouble(3));
+                        roomModel.BottomTuOrder._due_check_out_time = System.DateTime.Now.AddHours(3);
                     }
                     // The room record is read again to get its room type code, and the hourly
                     // price is looked up by plan code and room type. When nothing is found, the
@@ -567,25 +567,25 @@ namespace CheckIn.ViewModel
                 // the hotel's time is already past that time of day, departure moves to tomorrow.
                 // Example: at 15:00 with OutTime 12:00, departure is tomorrow 12:00. At 09:00 it
                 // is today 12:00.
-                var listTimeSpan = CheckInStandardObc[0].OutTime;
+                var outTime = CheckInStandardObc[0].OutTime;
                 var dataTime = HotelConnect.GetDateTime();
                 var timespan = string.Empty;
-                var dataTimeSpan = string.Empty;
-                if (listTimeSpan != null)
+                var departureDate = string.Empty;
+                if (outTime != null)
                 {
-                    timespan = listTimeSpan.Value.ToShortTimeString();
+                    timespan = outTime.Value.ToShortTimeString();
                     if (DateTime.Compare(dataTime, Convert.ToDateTime(timespan)) == 1)
                     {
-                        dataTimeSpan = dataTime.AddDays(1).ToShortDateString();
+                        departureDate = dataTime.AddDays(1).ToShortDateString();
                     }
                     else
                     {
-                        dataTimeSpan = dataTime.ToShortDateString();
+                        departureDate = dataTime.ToShortDateString();
                     }
                 }
-                if (listTimeSpan != null)
+                if (outTime != null)
                 {
-                    TuOrder._due_check_out_time = DateTime.Parse(dataTimeSpan + " " + listTimeSpan.Value.ToString("HH:mm"));
+                    TuOrder._due_check_out_time = DateTime.Parse(departureDate + " " + outTime.Value.ToString("HH:mm"));
                 }
                 else
                 {
@@ -692,8 +692,7 @@ namespace CheckIn.ViewModel
             // Departure date is the hotel's date plus _days. The time is the first standard's
             // OutTime, then the current local time when that is null, and 12:00 when there is no
             // standard or no default member type.
-            var datemsg = HotelConnect.GetDateTime().AddDays(Convert.ToDouble(TuOrder._days)).ToShortDateString();
-            endday = datemsg;
+            endday = HotelConnect.GetDateTime().AddDays(Convert.ToDouble(TuOrder._days)).ToShortDateString();
 
             var timespan = " 12:00";
             var type = UserConnect.SearchUMemberType(new TUMemberType { _system_default = "0", _hotel_code = User.GetHotel()._hotel_code });
@@ -722,9 +721,9 @@ namespace CheckIn.ViewModel
                     }
                     if (standardObservableCollection[0]._out_time != null)
                     {
-                        var ss = standardObservableCollection[0]._out_time.Value.ToShortTimeString();
+                        var outTime = standardObservableCollection[0]._out_time.Value.ToShortTimeString();
 
-                        TuOrder._due_check_out_time = DateTime.Parse(endday + " " + ss);
+                        TuOrder._due_check_out_time = DateTime.Parse(endday + " " + outTime);
                     }
                     else
                     {
