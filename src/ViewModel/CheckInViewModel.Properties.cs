@@ -100,32 +100,32 @@ namespace CheckIn.ViewModel
                         // server clock, check-out rolls to tomorrow. Example: server time 14:30
                         // and out time 12:00 gives tomorrow 12:00; server time 09:00 gives today
                         // 12:00.
-                        DateTime? _time = CheckInStandardObc[0].OutTime;
+                        DateTime? outTime = CheckInStandardObc[0].OutTime;
                         // Server time from HotelConnect is used, not the local clock, so the
                         // roll-over decision agrees with the hotel's date.
                         DateTime _db = HotelConnect.GetDateTime();
-                        string A = string.Empty;
-                        string B = string.Empty;
+                        string outTimeText = string.Empty;
+                        string departureDate = string.Empty;
 
 
-                        if (_time != null)
+                        if (outTime != null)
                         {
-                            A = _time.Value.ToShortTimeString();
+                            outTimeText = outTime.Value.ToShortTimeString();
 
                             // Convert.ToDateTime on a bare time string yields that time on today's
                             // local date, so this compares server time against today's out time.
-                            if (DateTime.Compare(_db, Convert.ToDateTime(A)) == 1)
+                            if (DateTime.Compare(_db, Convert.ToDateTime(outTimeText)) == 1)
                             {
-                                B = _db.AddDays(1).ToShortDateString();
+                                departureDate = _db.AddDays(1).ToShortDateString();
                             }
                             else
                             {
-                                B = _db.ToShortDateString();
+                                departureDate = _db.ToShortDateString();
                             }
                         }
                         // When the plan has no out time, check-out is 12:00 by the same rule.
-                        if (_time != null)
-                            _db = DateTime.Parse(B + " " + _time.Value.ToString("HH:mm"));
+                        if (outTime != null)
+                            _db = DateTime.Parse(departureDate + " " + outTime.Value.ToString("HH:mm"));
                         else
                             _db = NoonDeparture(_db);
                         TuOrder._due_check_out_time = _db;
@@ -539,11 +539,11 @@ namespace CheckIn.ViewModel
         /// <summary>
         /// 通用验证
         /// </summary>
-        /// <param name="pro"></param>
+        /// <param name="value"></param>
         /// <returns></returns>
-        string Validate(string pro)
+        string Validate(string value)
         {
-            if (IsStringMissing(pro))
+            if (IsStringMissing(value))
             {
                 return "字段不能为空";
             }
