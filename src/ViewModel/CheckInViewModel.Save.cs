@@ -94,13 +94,13 @@ namespace CheckIn.ViewModel
             switch (SexModel.Id)
             {
                 case 0:
-                    MainGuest._sex = (short)0;
+                    MainGuest._sex = 0;
                     break;
                 case 1:
-                    MainGuest._sex = (short)1;
+                    MainGuest._sex = 1;
                     break;
                 case 2:
-                    MainGuest._sex = (short)2;
+                    MainGuest._sex = 2;
                     break;
             }
 
@@ -165,8 +165,8 @@ namespace CheckIn.ViewModel
             }
 
 
-            string roomList = string.Empty;     //正在入住房号
-            string roomList2 = string.Empty;    //不支持选择的标准房号
+            string occupiedRooms = string.Empty;     //正在入住房号
+            string unsupportedRooms = string.Empty;    //不支持选择的标准房号
 
 
             //下面列表支持为空就不能入住
@@ -199,7 +199,7 @@ namespace CheckIn.ViewModel
                         if (trRoomList[0]._room_state_code.Equals(Constants.OC) || trRoomList[0]._room_state_code.Equals(Constants.OD))
                         {
                             //已入住的房间不能再入住
-                            roomList += trRoomList[0]._room_no + "|";
+                            occupiedRooms += trRoomList[0]._room_no + "|";
                         }
                         else
                         {
@@ -232,7 +232,7 @@ namespace CheckIn.ViewModel
                     {
                         TuOrder._standard_type = 1;
                     }
-                    //判断是否是钟点房标准，如果是，需要判断该房间类型是否支持，如果不支持则将房号添加至roomList2
+                    //判断是否是钟点房标准，如果是，需要判断该房间类型是否支持，如果不支持则将房号添加至unsupportedRooms
                     else if (HourStandard)
                     {
                         TuOrder._standard_type = 2;
@@ -243,10 +243,10 @@ namespace CheckIn.ViewModel
 
                         if (!trHourRoomPrice.Any())
                         {
-                            roomList2 += trRoomList[0]._room_no + "|";
+                            unsupportedRooms += trRoomList[0]._room_no + "|";
                         }
                     }
-                    //判断是否是特价标准，如果是，需要判断该房间类型是否支持，如果不支持则将房号添加至roomList2
+                    //判断是否是特价标准，如果是，需要判断该房间类型是否支持，如果不支持则将房号添加至unsupportedRooms
                     else if (PreferentialStandard)
                     {
                         TuOrder._standard_type = 3;
@@ -254,7 +254,7 @@ namespace CheckIn.ViewModel
 
                         if (!specialRoomPrices.Any())
                         {
-                            roomList2 += trRoomList[0]._room_no + "|";
+                            unsupportedRooms += trRoomList[0]._room_no + "|";
                         }
                     }
 
@@ -320,15 +320,15 @@ namespace CheckIn.ViewModel
 
             // Occupied rooms are reported before rooms that don't support the chosen standard.
             // Either list stops the save before anything is sent to the server.
-            if (!string.IsNullOrWhiteSpace(roomList))
+            if (!string.IsNullOrWhiteSpace(occupiedRooms))
             {
-                CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = roomList + Constants.RZTSOCOD });
+                CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = occupiedRooms + Constants.RZTSOCOD });
                 return;
             }
 
-            if (!string.IsNullOrWhiteSpace(roomList2))
+            if (!string.IsNullOrWhiteSpace(unsupportedRooms))
             {
-                CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = roomList2 + Constants.NOTSUPPSTARND });
+                CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = unsupportedRooms + Constants.NOTSUPPSTARND });
                 return;
             }
 
@@ -354,8 +354,8 @@ namespace CheckIn.ViewModel
                     // on as arriving rooms. Unticked reserved rooms stay out of this check-in.
                     if (room._ReserveRoom._state == "0")
                     {
-                        var temp = CheckInRoomModelObc.Where(x => x.RoomCode == room._ReserveRoom._room_code && x.IsCheck == true);
-                        if (temp.Count() > 0)
+                        var tickedRooms = CheckInRoomModelObc.Where(x => x.RoomCode == room._ReserveRoom._room_code && x.IsCheck == true);
+                        if (tickedRooms.Count() > 0)
                             tuReserveRoom.Add(room._ReserveRoom);
                     }
                 }
@@ -397,12 +397,12 @@ namespace CheckIn.ViewModel
                 //如果一个客人信息没有获取到直接跳过,判断是否为团队登记，则以默认挂账方式以及需进行挂账的费用信息填入,并用第一个房间的客人信息填入
                 if (string.IsNullOrWhiteSpace(MainGuest._name) || string.IsNullOrWhiteSpace((MainGuest._cert_no)))
                 {
-                    foreach (var tt in CheckInRoomModelObc)
+                    foreach (var roomModel in CheckInRoomModelObc)
                     {
-                        if (tt.IsCheck && !string.IsNullOrWhiteSpace(tt.BottomTuGuest._name) && !string.IsNullOrWhiteSpace(tt.BottomTuGuest._cert_no))
+                        if (roomModel.IsCheck && !string.IsNullOrWhiteSpace(roomModel.BottomTuGuest._name) && !string.IsNullOrWhiteSpace(roomModel.BottomTuGuest._cert_no))
                         {
-                            MainGuest._name = tt.BottomTuGuest._name;
-                            MainGuest._cert_no = tt.BottomTuGuest._cert_no;
+                            MainGuest._name = roomModel.BottomTuGuest._name;
+                            MainGuest._cert_no = roomModel.BottomTuGuest._cert_no;
                             break;
                         }
                     }
@@ -429,11 +429,11 @@ namespace CheckIn.ViewModel
                 {
                     foreach (var constant in SelectSysTypeObc)
                     {
-                        var obcSysConstants = new THSysConstant
+                        var sysConstant = new THSysConstant
                         {
                             _code = constant._code
                         };
-                        obcSysConstant.Add(obcSysConstants);
+                        obcSysConstant.Add(sysConstant);
                     }
                 }
             }
@@ -441,22 +441,22 @@ namespace CheckIn.ViewModel
             //未填写客人信息的房间使用主客人信息
             if (lTuCheckIn.Count > 0)
             {
-                foreach (var tt in lTuCheckIn)
+                foreach (var checkIn in lTuCheckIn)
                 {
                     // This second fallback works on the whole record. A room guest missing either
                     // the name or the certificate number gets every listed field replaced by the
                     // main guest's values, including a name that was already filled in.
-                    if (string.IsNullOrWhiteSpace(tt._tuGestField._name) || string.IsNullOrWhiteSpace(tt._tuGestField._cert_no))
+                    if (string.IsNullOrWhiteSpace(checkIn._tuGestField._name) || string.IsNullOrWhiteSpace(checkIn._tuGestField._cert_no))
                     {
-                        tt._tuGestField._name = MainGuest._name;
-                        tt._tuGestField._cert_no = MainGuest._cert_no;
-                        tt._tuGestField._cert_type = MainGuest._cert_type;
-                        tt._tuGestField._mobile = MainGuest._mobile;
-                        tt._tuGestField._birthday = MainGuest._birthday;
-                        tt._tuGestField._address = MainGuest._address;
-                        tt._tuGestField._sex = MainGuest._sex;
-                        tt._tuGestField._nationality = MainGuest._nationality;
-                        tt._tuGestField._weixin = MainGuest._weixin;
+                        checkIn._tuGestField._name = MainGuest._name;
+                        checkIn._tuGestField._cert_no = MainGuest._cert_no;
+                        checkIn._tuGestField._cert_type = MainGuest._cert_type;
+                        checkIn._tuGestField._mobile = MainGuest._mobile;
+                        checkIn._tuGestField._birthday = MainGuest._birthday;
+                        checkIn._tuGestField._address = MainGuest._address;
+                        checkIn._tuGestField._sex = MainGuest._sex;
+                        checkIn._tuGestField._nationality = MainGuest._nationality;
+                        checkIn._tuGestField._weixin = MainGuest._weixin;
                     }
                 }
             }
@@ -792,14 +792,14 @@ namespace CheckIn.ViewModel
                                     new List<PrintDocument.PrintModel.BillInfo>();
                                 if (orderRooms.Count > 0)
                                 {
-                                    var orderRoom =
+                                    var roomTypes =
                                         orderRooms.GroupBy(x => x.RoomTypeTitle).Select(y => new { RoomTypeName = y.Key }).ToList();//按照房型分组显示
 
-                                    foreach (var roomTypeItem in orderRoom)
+                                    foreach (var roomTypeItem in roomTypes)
                                     {
                                         PrintDocument.PrintModel.BillInfo roomInfo = new PrintDocument.PrintModel.BillInfo();
                                         string roomListStr = null;
-                                        var listRoom = orderRooms.Where(roomNUmbr => roomNUmbr.RoomTypeTitle == roomTypeItem.RoomTypeName).ToList();
+                                        var listRoom = orderRooms.Where(orderRoom => orderRoom.RoomTypeTitle == roomTypeItem.RoomTypeName).ToList();
                                         listRoom.ForEach(room => roomListStr += room.RoomNo + "、");
                                         roomInfo.RoomType = roomTypeItem.RoomTypeName;
                                         roomInfo.RoomNo = roomListStr;
