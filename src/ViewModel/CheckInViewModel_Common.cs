@@ -114,7 +114,7 @@ namespace CheckIn.ViewModel
                             break;
                         default:
                             //降级
-                            Logtype = Constants.LogType.预订日志.ToString() + Convert.ToString(1);
+                            Logtype = Constants.LogType.预订日志.ToString() + 1;
                             break;
                     }
                 break;
@@ -134,7 +134,7 @@ namespace CheckIn.ViewModel
                             Logtype = Constants.LogType.预订日志.ToString() + 2 + "-" + 0;
                             break;
                         default:
-                            Logtype = Constants.LogType.预订日志.ToString() + Convert.ToString(2);
+                            Logtype = Constants.LogType.预订日志.ToString() + 2;
                             break;
                     }
                 break;
@@ -151,7 +151,7 @@ namespace CheckIn.ViewModel
                             break;                     
                         default:
                             //降级
-                            Logtype = Constants.LogType.预订日志.ToString() + Convert.ToString(5);
+                            Logtype = Constants.LogType.预订日志.ToString() + 5;
                             break;
                     }
                 break;
@@ -169,7 +169,7 @@ namespace CheckIn.ViewModel
                                             
                         default:
                             //降级
-                            Logtype = Constants.LogType.预订日志.ToString() + Convert.ToString(4);
+                            Logtype = Constants.LogType.预订日志.ToString() + 4;
                             break;
                     }
                 break;
@@ -208,7 +208,7 @@ namespace CheckIn.ViewModel
                     break;
                      default:
                     //降级
-                    Logtype= Constants.LogType.预订日志.ToString()+Convert.ToString(3);
+                    Logtype= Constants.LogType.预订日志.ToString()+3;
                     break;
                 }
                 break;
@@ -232,13 +232,13 @@ namespace CheckIn.ViewModel
                             break;
                         default:
                             //降级
-                            Logtype = Constants.LogType.预订日志.ToString() + Convert.ToString(1);
+                            Logtype = Constants.LogType.预订日志.ToString() + 1;
                             break;
                     }
                 break;
                 default:
                     // An unknown top-level type gives a bare "0" with no prefix.
-                    Logtype = Convert.ToString(0);
+                    Logtype = "0";
                 break;
             }
        
@@ -299,8 +299,8 @@ namespace CheckIn.ViewModel
             // of the name before it is added, so searches by spelling can find it.
             TUTogether together = togetherModel.Together;
             together._roomCode = roomModel.RoomCode;
-            Common.Utils.GetPingyin GP = new Common.Utils.GetPingyin();
-            together._spell =GP.Convert(together._name,false);
+            Common.Utils.GetPingyin pinyin = new Common.Utils.GetPingyin();
+            together._spell =pinyin.Convert(together._name,false);
             roomModel.TuTogetherItem.Add(together);
         }
         #endregion
@@ -309,17 +309,17 @@ namespace CheckIn.ViewModel
 
         #region 响应式属性
 
-        public static float GetAdvanceRoomFee(float  p)
+        public static float GetAdvanceRoomFee(float  price)
         {
              // Rounds a price up to the next step of its leading digit. For example, 358.6
              // truncates to 358, the leading digit is 3 and there are 3 digits, so the result is
              // (3+1)*10^2 = 400. 1000 gives 2000, and any value below 1 gives 1. A negative price
              // makes the leading character "-", which fails to convert.
-             int i =(int) p;
-            int q = Convert.ToInt32(i.ToString().Substring(0, 1));
+             int wholePrice =(int) price;
+            int leadingDigit = Convert.ToInt32(wholePrice.ToString().Substring(0, 1));
 
-             int l = i.ToString().Length;
-             return (float)((q + 1) * Math.Pow(10, (l - 1)));
+             int digitCount = wholePrice.ToString().Length;
+             return (float)((leadingDigit + 1) * Math.Pow(10, (digitCount - 1)));
         }
 
         /// <summary>
