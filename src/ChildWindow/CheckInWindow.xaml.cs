@@ -52,13 +52,13 @@ namespace CheckIn.ChildWindow
             switch (type)
             {
                 case "1":
-                    if (checkinType == 1)
+                    if (checkinType == (int)Constants.ChInType.checkIn)
                     {
                         checkInViewModel = new CheckInViewModel(roomCode, type);
                         checkInViewModel.CloseWindow += checkInViewModel_CloseWindow;
                         CheckButton.IsChecked = true;
                     }
-                    else if (checkinType == 2)
+                    else if (checkinType == (int)Constants.ChInType.teamCheckIn)
                     {
                         checkInViewModel = new CheckInViewModel(roomCode, type);
                         checkInViewModel.CloseWindow += checkInViewModel_CloseWindow;
