@@ -515,7 +515,7 @@ namespace CheckIn.ViewModel
                                     log._order_no = uOrder._order_no;
                                     log._price = uOrder._price;
                                     log._business_type = "Y2-0";
-                                    log._bigbusiness_type = "Y2";
+                                    log._bigbusiness_type = Constants.LogType.入住日志;
                                     log._create_time = DateTime.Now;
            
                                     if (tuReserve._order_type == "6")
@@ -558,7 +558,7 @@ namespace CheckIn.ViewModel
                                                 log._order_no = uOrder._order_no;
                                                 log._price = uOrder._price;
                                                 log._business_type = "Y2-0";
-                                                log._bigbusiness_type = "Y2";
+                                                log._bigbusiness_type = Constants.LogType.入住日志;
                                                 log._create_time = DateTime.Now;
                                          
                                                 if (tuReserve._order_type == "6")
@@ -598,7 +598,7 @@ namespace CheckIn.ViewModel
                                             log._order_no = uOrder._order_no;
                                             log._price = uOrder._price;
                                             log._business_type = "Y2-0";
-                                            log._bigbusiness_type = "Y2";
+                                            log._bigbusiness_type = Constants.LogType.入住日志;
                                             log._create_time = DateTime.Now;   
                                             if (tuReserve._order_type == "6")
                                             {
@@ -635,7 +635,7 @@ namespace CheckIn.ViewModel
                                             log._order_no = uOrder._order_no;
                                             log._price = uOrder._price;
                                             log._business_type = "Y2-0";
-                                            log._bigbusiness_type = "Y2";
+                                            log._bigbusiness_type = Constants.LogType.入住日志;
                                             log._create_time = DateTime.Now;
                                             if (tuReserve._order_type == "6")
                                             {
@@ -684,7 +684,7 @@ namespace CheckIn.ViewModel
                                         log._price = uOrder._price;
                                         log._business_type = "Y2-0";
                                         log._business_detail = "入住日志(校验信用住资格失败:/房间号:" + log._room_no + "/入住时间：" + uOrder._check_in_time + ")";
-                                        log._bigbusiness_type = "Y2";
+                                        log._bigbusiness_type = Constants.LogType.入住日志;
                                         log._create_time = DateTime.Now;
                                         UserConnect.SaveUCheckInLog(log);
                                     }
@@ -911,7 +911,7 @@ namespace CheckIn.ViewModel
                                     // market type leaves deposit2 at 0.
                                     switch (marketType)
                                     {
-                                        case "散客":
+                                        case Constants.KYSK:
                                             // Walk-in guests use the member type marked as system
                                             // default ("0") to find a price row.
                                             var memberType = UserConnect.SearchUMemberType(new TUMemberType
@@ -949,7 +949,7 @@ namespace CheckIn.ViewModel
                                             }
 
                                             break;
-                                        case "会员":
+                                        case Constants.KYHY:
                                             var tuMembers = UserConnect.SearchUMember(new TUMember { _acc_no = TuOrder._member_acc_no });
 
                                             if (tuMembers.Count > 0)
@@ -979,7 +979,7 @@ namespace CheckIn.ViewModel
                                             }
 
                                             break;
-                                        case "单位":
+                                        case Constants.KYDW:
                                             var tuProtocolPrices = UserConnect.SearchUProtocolPrice(new TUProtocolPrice()
                                             {
                                                 _archives_no = TuOrder._unit_acc_no,
@@ -1004,7 +1004,7 @@ namespace CheckIn.ViewModel
                                             }
 
                                             break;
-                                        case "中介":
+                                        case Constants.KYZJ:
                                             var tuMedRakeBacks = UserConnect.SearchUMedRakeBack(new TUMedRakeBack()
                                             {
                                                 _medi_code = TuOrder._medi_code,
