@@ -196,8 +196,7 @@ namespace CheckIn.ChildWindow
                 if (selectRoomViewModel != null)
                 {
                     SelectButton.IsEnabled = true;
-                    ObservableCollection<RoomClient> selectRoomClien = selectRoomViewModel.SelectRoomClientObc;
-                    checkInViewModel.InitSelectRoom(selectRoomClien);
+                    checkInViewModel.InitSelectRoom(selectRoomViewModel.SelectRoomClientObc);
                 }
             }
         }
