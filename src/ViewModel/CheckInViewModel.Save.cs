@@ -896,9 +896,9 @@ namespace CheckIn.ViewModel
                         {
                             if (checkInRoomModel.IsCheck)
                             {
-                                float? deposit1 = 0;
-                                float? deposit2 = 0;
-                                float? deposit3 = 0;
+                                float? roomDeposit = 0;
+                                float? priceDeposit = 0;
+                                float? roomTypeDeposit = 0;
 
                                 string marketType = TuOrder._market_type;
                                 string customerType = string.Empty;
@@ -908,7 +908,7 @@ namespace CheckIn.ViewModel
                                     // The deposit source depends on the market type text. Walk-in,
                                     // member, unit and agency each read a price table first and
                                     // fall back to the room type's matching price. Any other
-                                    // market type leaves deposit2 at 0.
+                                    // market type leaves priceDeposit at 0.
                                     switch (marketType)
                                     {
                                         case Constants.KYSK:
@@ -929,7 +929,7 @@ namespace CheckIn.ViewModel
 
                                                 if (qURoomPrices.Count > 0)
                                                 {
-                                                    deposit2 = qURoomPrices.First()._first_deposit;
+                                                    priceDeposit = qURoomPrices.First()._first_deposit;
                                                 }
                                                 else
                                                 {
@@ -943,7 +943,7 @@ namespace CheckIn.ViewModel
                                                         // If no price row exists, the deposit is derived
                                                         // from the room type's list price through
                                                         // GetAdvanceRoomFee.
-                                                        deposit2 = GetAdvanceRoomFee(float.Parse(door.ToString()));
+                                                        priceDeposit = GetAdvanceRoomFee(float.Parse(door.ToString()));
                                                     }
                                                 }
                                             }
@@ -962,7 +962,7 @@ namespace CheckIn.ViewModel
                                                 });
                                                 if (qURoomPrices.Count > 0)
                                                 {
-                                                    deposit2 = qURoomPrices.First()._first_deposit;
+                                                    priceDeposit = qURoomPrices.First()._first_deposit;
                                                 }
                                                 else
                                                 {
@@ -973,7 +973,7 @@ namespace CheckIn.ViewModel
                                                     if (room.Any())
                                                     {
                                                         var door = room[0]._members_price;
-                                                        deposit2 = GetAdvanceRoomFee(float.Parse(door.ToString()));
+                                                        priceDeposit = GetAdvanceRoomFee(float.Parse(door.ToString()));
                                                     }
                                                 }
                                             }
@@ -987,7 +987,7 @@ namespace CheckIn.ViewModel
                                             });
                                             if (tuProtocolPrices.Count > 0)
                                             {
-                                                deposit2 = tuProtocolPrices.First()._first_deposit;
+                                                priceDeposit = tuProtocolPrices.First()._first_deposit;
                                             }
                                             else
                                             {
@@ -998,7 +998,7 @@ namespace CheckIn.ViewModel
                                                 if (room.Any())
                                                 {
                                                     var door = room[0]._agreement_price;
-                                                    deposit2 = GetAdvanceRoomFee(float.Parse(door.ToString()));
+                                                    priceDeposit = GetAdvanceRoomFee(float.Parse(door.ToString()));
                                                 }
 
                                             }
@@ -1012,7 +1012,7 @@ namespace CheckIn.ViewModel
                                             });
                                             if (tuMedRakeBacks.Count > 0)
                                             {
-                                                deposit2 = tuMedRakeBacks.First()._first_deposit;
+                                                priceDeposit = tuMedRakeBacks.First()._first_deposit;
                                             }
                                             else
                                             {
@@ -1023,7 +1023,7 @@ namespace CheckIn.ViewModel
                                                 if (room.Any())
                                                 {
                                                     var door = room[0]._mediation_price;
-                                                    deposit2 = GetAdvanceRoomFee(float.Parse(door.ToString()));
+                                                    priceDeposit = GetAdvanceRoomFee(float.Parse(door.ToString()));
                                                 }
 
                                             }
@@ -1043,7 +1043,7 @@ namespace CheckIn.ViewModel
                                     });
                                     if (rSpecialRoomPrices.Any())
                                     {
-                                        deposit2 = rSpecialRoomPrices[0]._deposit;
+                                        priceDeposit = rSpecialRoomPrices[0]._deposit;
                                     }
                                     else
                                     {
@@ -1054,7 +1054,7 @@ namespace CheckIn.ViewModel
                                         if (room.Any())
                                         {
                                             var door = room[0]._individual_price;
-                                            deposit2 = GetAdvanceRoomFee(float.Parse(door.ToString()));
+                                            priceDeposit = GetAdvanceRoomFee(float.Parse(door.ToString()));
                                         }
                                     }
                                 }
@@ -1067,7 +1067,7 @@ namespace CheckIn.ViewModel
                                     });
                                     if (trHourRoomPrices.Any())
                                     {
-                                        deposit2 = trHourRoomPrices[0]._deposit;
+                                        priceDeposit = trHourRoomPrices[0]._deposit;
                                     }
                                     else
                                     {
@@ -1078,7 +1078,7 @@ namespace CheckIn.ViewModel
                                         if (room.Any())
                                         {
                                             var door = room[0]._individual_price;
-                                            deposit2 = GetAdvanceRoomFee(float.Parse(door.ToString()));
+                                            priceDeposit = GetAdvanceRoomFee(float.Parse(door.ToString()));
                                         }
                                     }
 
@@ -1092,15 +1092,15 @@ namespace CheckIn.ViewModel
                                 });
                                 if (tRRoomTypes.Length > 0)
                                 {
-                                    deposit3 = tRRoomTypes[0]._first_deposit;
+                                    roomTypeDeposit = tRRoomTypes[0]._first_deposit;
                                 }
                                 // Each ticked room's deposit is its price-based deposit plus the
                                 // room type's fixed first deposit. For example, 200 + 100 = 300,
                                 // and two such rooms total 600. These are nullable floats, so if
                                 // either part is null the room's sum is null. After that, the
                                 // running total stays null for every later room.
-                                deposit1 = deposit3 + deposit2;
-                                deposit += deposit1;
+                                roomDeposit = roomTypeDeposit + priceDeposit;
+                                deposit += roomDeposit;
                             }
                         }
 
