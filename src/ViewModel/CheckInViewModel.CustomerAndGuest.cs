@@ -105,7 +105,7 @@ namespace CheckIn.ViewModel
                     standardCode = defaultTypes[0]._checkin_standard;
                 }
             }
-            string endday = HotelConnect.GetDateTime().AddDays(Convert.ToDouble(TuOrder._days.GetValueOrDefault(1))).ToShortDateString();
+            string endday = HotelConnect.GetDateTime().AddDays(TuOrder._days.GetValueOrDefault(1)).ToShortDateString();
             CheckInStandardObc.Clear();
             ObservableCollection<THStandard> standards = new ObservableCollection<THStandard>();
             if (!string.IsNullOrEmpty(standardCode))
