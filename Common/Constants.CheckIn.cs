@@ -10,7 +10,7 @@ namespace Common
         /// <summary>title of the yes/no and information boxes</summary>
         public const string TOOLTIPTITLE = "提示";
 
-        // 客源 (guest source); the view models also compare these with the literals 散客/会员/单位/中介
+        // 客源 (guest source)
         public const string KYSK = "散客";
         public const string KYHY = "会员";
         public const string KYDW = "单位";
