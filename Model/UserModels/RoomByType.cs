@@ -16,6 +16,6 @@ namespace Model.UserModels
         public List<RoomClient> RoomList { get; set; }
 
         /// <summary>true when no room of the floor is left after the room-type filter</summary>
-        public bool IsHave { get; set; }
+        public bool IsEmpty { get; set; }
     }
 }

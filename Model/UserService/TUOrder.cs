@@ -2,7 +2,7 @@ using System;
 namespace Model.UserService
 {
     /// <summary>
-    /// An order (one stay in one room). _order_type "6" = a hold (占用) on the room.
+    /// An order (one stay in one room). _order_type "6" = a credit-stay order; the room picker counts it as a hold (占用) on the room.
     /// </summary>
     public class TUOrder : NotifyObject
     {

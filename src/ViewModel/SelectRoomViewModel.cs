@@ -51,20 +51,19 @@ namespace CheckIn.ViewModel
 
                 foreach (RoomByType roomByType in RoomByTypeList)
                 {
-                    // IsHave is true when the floor has no room of the selected type once this
-                    // filter is applied, so the name means "is empty" rather than "has rooms". The
-                    // outer filter below reads it in that sense.
+                    // IsEmpty is true when the floor has no room of the selected type once this
+                    // filter is applied. The outer filter below reads it.
                     ICollectionView view = CollectionViewSource.GetDefaultView(roomByType.RoomList);
                     view.Filter = Contains;
 
                     // view.IsEmpty is read after the Filter is assigned, so it reflects only the
                     // rooms of the new RoomType.
-                    roomByType.IsHave = view.IsEmpty;
+                    roomByType.IsEmpty = view.IsEmpty;
                 }
 
                 ICollectionView typeListView = CollectionViewSource.GetDefaultView(RoomByTypeList);
                 // Groups whose filtered room list came out empty are hidden here. This needs to
-                // run after the loop above, because it reads the IsHave values that the loop has
+                // run after the loop above, because it reads the IsEmpty values that the loop has
                 // just refreshed.
                 typeListView.Filter = ContainsR;
 
@@ -78,7 +77,7 @@ namespace CheckIn.ViewModel
         {
 
             var item = obj as RoomByType;
-            return item != null && !item.IsHave;
+            return item != null && !item.IsEmpty;
         }
 
 
